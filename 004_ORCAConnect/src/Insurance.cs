@@ -1,10 +1,10 @@
-namespace DocCreate
+namespace ORCAConnect
 {
     /// <summary>
     /// Plain data holder for one insurance record; every field starts as an empty string rather
     /// than null, so readers can concatenate or compare without null checks.
     /// </summary>
-    public class InsuranceData
+    public class Insurance
     {
         string _ptid = "";
         string _rennum = "";
@@ -23,6 +23,9 @@ namespace DocCreate
         /// search by property when tracing usage.
         /// </summary>
         string _honkzk_kbn = "";
+        string _start_str = "";
+        string _end_str = "";
+        string _del_flg = "";
 
         public string ID
         {
@@ -73,6 +76,21 @@ namespace DocCreate
         {
             get { return _honkzk_kbn; }
             set { _honkzk_kbn = value; }
+        }
+        public string Start_Str
+        {
+            get { return _start_str; }
+            set { _start_str = value; }
+        }
+        public string End_Str
+        {
+            get { return _end_str; }
+            set { _end_str = value; }
+        }
+        public string Del_Flg
+        {
+            get { return _del_flg; }
+            set { _del_flg = value; }
         }
 
     }
