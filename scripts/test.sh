@@ -3,4 +3,12 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build Suite.sln -nologo -v q
-MONO_IOMAP=all xvfb-run -a dotnet test tests/tests.csproj --no-build -nologo
+cd tests/bin
+set +e
+MONO_IOMAP=all xvfb-run -a mono xunit.console.exe Suite.Tests.dll -noshadow -parallel none | tee /tmp/suite-tests.log
+rc=${PIPESTATUS[0]}
+set -e
+# 最終行: "N passed, N failed, N skipped"
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' /tmp/suite-tests.log |
+  awk '{t+=$1; e+=$2; f+=$3; s+=$4} END {printf "%d passed, %d failed, %d skipped\n", t-f-s, f+e, s}'
+exit $rc
