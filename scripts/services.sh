@@ -32,8 +32,9 @@ fi
 pg_ctlcluster 15 main status >/dev/null 2>&1 || pg_ctlcluster 15 main start
 su postgres -c "psql -tAc \"SELECT 1 FROM pg_roles WHERE rolname='orca'\"" | grep -q 1 ||
   su postgres -c "psql -qc \"CREATE ROLE orca LOGIN PASSWORD 'orca'\""
-if ! su postgres -c "psql -tAc \"SELECT 1 FROM pg_database WHERE datname='orca'\"" | grep -q 1; then
+su postgres -c "psql -tAc \"SELECT 1 FROM pg_database WHERE datname='orca'\"" | grep -q 1 ||
   su postgres -c "createdb -O orca -E UTF8 -T template0 orca"
+if ! PGPASSWORD=orca psql -h 127.0.0.1 -U orca -d orca -tAc "SELECT to_regclass('tbl_ptnum')" | grep -q tbl_ptnum; then
   for f in "$here"/stubs/orca/*.sql; do
     [ -e "$f" ] && PGPASSWORD=orca psql -q -h 127.0.0.1 -U orca -d orca -v ON_ERROR_STOP=1 -f "$f"
   done
