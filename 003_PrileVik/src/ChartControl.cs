@@ -41,6 +41,7 @@ namespace PrileVik
         }
 
         List<Point> HitTest = new List<Point>();
+        private GraphHitTest GraphHitTest = new GraphHitTest(); // 描画した点（グラフごとに持つ）
 
         public List<GraphHead> GraphList = new List<GraphHead>();
         public List<DateTime> GraphDateListFrom = new List<DateTime>();
@@ -366,7 +367,8 @@ namespace PrileVik
                         string ymd = GraphDateListFrom[i].ToString("yyyy/MM");
                         if (ymd != sYmd)
                         {
-                            g.DrawLine(BigCell, (i * fCellW), rectBackColor.Top, (i * fCellW), rectBackColor.Bottom);
+                            float fx = bReverse ? rectBackColor.Right - (i * fCellW) : (i * fCellW);
+                            g.DrawLine(BigCell, fx, rectBackColor.Top, fx, rectBackColor.Bottom);
                             sYmd = ymd;
                         }
                     }
@@ -415,11 +417,11 @@ namespace PrileVik
                                     // (fKijunH / normal_hani) * sabun. With fKijunH 40,
                                     // normal_hani 10 and sabun 5, the point sits 20 px above the
                                     // centre, on the band's upper edge.
-                                    p = new PointF(rectBackColor.Right - (k * fCellW + (fCellW / 2)), fKijunC - ((fKijunH / gd.normal_hani) * gd.sabun));
+                                    p = new PointF(rectBackColor.Right - (k * fCellW + (fCellW / 2)), fKijunC - (float)((fKijunH / gd.normal_hani) * gd.sabun));
                                 }
                                 else
                                 {
-                                    p = new PointF(rectBackColor.Left + k * fCellW + (fCellW / 2), fKijunC - ((fKijunH / gd.normal_hani) * gd.sabun));
+                                    p = new PointF(rectBackColor.Left + k * fCellW + (fCellW / 2), fKijunC - (float)((fKijunH / gd.normal_hani) * gd.sabun));
                                 }
                                 lp.Add(p);
                                 g.DrawString(graph_mark_string[j], this.Font, sbColor, new PointF(p.X, p.Y + 2), Sf);
@@ -491,7 +493,7 @@ namespace PrileVik
                     decimal range = ((decimal)(double)gh.Normal_Max - (decimal)(double)gh.Normal_Min) / 2;
                     decimal memori_highest = (decimal)(double)gh.Normal_Min + range;
                     decimal memori = ToRoundDown((((decimal)(_SelRow / 2 - i + (MID_SCROLL - vScrollBar1.Value)) * range) + memori_highest), 2);
-                    g.DrawString(memori.ToString(), this.Font, Brushes.Black, _GraphLeft, TitleHeight + i * fCellHeight + 2, Sf);
+                    g.DrawString(memori.ToString(), this.Font, Brushes.Black, _GraphLeft, pbChart.Top + i * fCellHeight + 2, Sf);
                 }
             }
 
