@@ -1026,7 +1026,7 @@ namespace DocCreate
                             "TITLE Varchar(500), " +
                             "PAPER Integer, " +
                             "COL Integer, " +
-                            "ROW Integer, " +
+                            "\"ROW\" Integer, " +
                             "MARGIN_T Float, " +
                             "MARGIN_L Float, " +
                             "SIZE_W Float, " +
@@ -1124,11 +1124,11 @@ namespace DocCreate
                         eIndex -= 1;
                         strSQL = "CREATE TABLE LABEL_PRINT(" +
                             "COL Integer NOT NULL, " +
-                            " ROW Integer NOT NULL, " +
+                            " \"ROW\" Integer NOT NULL, " +
                             " PRINT_COL Integer, " +
                             "PRINT_ROW Integer, " +
                             "UPDATETIME TimeStamp, " +
-                            "PRIMARY KEY (COL, ROW));";
+                            "PRIMARY KEY (COL, \"ROW\"));";
                         FbCommand Cmd = new FbCommand(strSQL, ConN);
                         Cmd.ExecuteNonQuery();
                     }

@@ -69,13 +69,13 @@ namespace DocCreate
                     try
                     {
                         //FireBirdへの書き込みを行う
-                        conn = new FirebirdSql.Data.FirebirdClient.FbConnection();
+                        FirebirdSql.Data.FirebirdClient.FbConnection conn = new FirebirdSql.Data.FirebirdClient.FbConnection();
                         conn.ConnectionString = this._connectionString;
                         conn.Open();
                         TraceLog.OrcaWrite("FireBirdへの取り込み 開始", sd.appSettings.OutputTraceLog);
 
                         //ＤＢの更新を行う（削除）
-                        FirebirdSql.Data.Isql.FbBatchExecution fbBatch = new FirebirdSql.Data.Isql.FbBatchExecution(conn);
+                        FbSqlBatch fbBatch = new FbSqlBatch(conn);
                         fbBatch.SqlStatements.Clear();
 
                         // This builds one OR-joined PTID condition from the patient IDs. It is

@@ -304,7 +304,7 @@ namespace DocCreate
         {
             Form34 form34 = new Form34();
             form34.pLoginUserID = this.pLoginUserID;
-            form34.ShowDialog();
+            form34.ShowDialog(this);
             // The list is reset only when Form34 reports that it changed data. Otherwise the
             // current results stay.
             if (form34.pRtn)
@@ -357,7 +357,7 @@ namespace DocCreate
         /// データベース初期化
         /// </summary>
         /// <returns></returns>
-        private int InitDB()
+        internal int InitDB()
         {
             try
             {
@@ -577,7 +577,7 @@ namespace DocCreate
                         //バックアップフォルダ作成
                         System.IO.Directory.CreateDirectory(sBackupFolder);
 
-                        string sDataFolder = sd.appSettings.DataFolder;
+                        string sDataFolder = sd.appSettings.DataFolder != "" ? sd.appSettings.DataFolder : Program.sDataDir;
 
                         //フォルダ以下をバックアップ
                         Microsoft.VisualBasic.FileIO.FileSystem.CopyDirectory(sDataFolder + "\\db", sBackupFolder + "\\db");

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using FirebirdSql.Data;
 using FirebirdSql.Data.FirebirdClient;
 using ORCAConnect;
-using Ionic.Zip;
 
 namespace DocCreate
 {
@@ -212,7 +211,7 @@ namespace DocCreate
                 //奇数行の色つけ
                 if (!sd.appSettings.ViewAlter)
                 {
-                    dataGridView1.AlternatingRowsDefaultCellStyle = null;
+                    dataGridView1.AlternatingRowsDefaultCellStyle = new DataGridViewCellStyle();
                 }
                 else
                 {

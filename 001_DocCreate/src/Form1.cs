@@ -4,17 +4,9 @@ using System.Text;
 using System.Globalization;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using iTextSharp.text.pdf;
-using iTextSharp.text;
-using iTextSharp.text.pdf.parser;
-using JyuryoDocX;
 using System.Data.Common;
 using FirebirdSql.Data.FirebirdClient;
-using ORCAConnect.ORCA;
 using System.Data.OleDb;
-using ICSM.Classes;
-using Shinryo_ORCA;
-using Shinryo.Common;
 
 
 namespace DocCreate {
@@ -71,7 +63,7 @@ namespace DocCreate {
                         TraceLog.OrcaWrite("FireBirdへの取り込み 開始", sd.appSettings.OutputTraceLog);
 
                         // 一気に削除（SQL部分生成）
-                        var feb = new FirebirdSql.Data.Isql.FbBatchExecution(conn);
+                        var feb = new FbSqlBatch(conn);
                         // Every delete runs before any insert, so the same patients are fully
                         // replaced rather than merged. This ordering is what keeps re-inserted
                         // rows from colliding with old ones.
@@ -431,14 +423,6 @@ namespace DocCreate {
             this.Cursor = Cursors.Default;
 
             TraceLog.OrcaWrite("全患者 取得終了", sd.appSettings.OutputTraceLog);
-        }
-
-        // SQL文字列リテラル用に単一引用符をエスケープする
-        private static string EscapeSql(string value) {
-            // Doubling single quotes is enough for a quoted Firebird string literal, for example
-            // O'Neil becomes O''Neil. Null is returned as null, and concatenation turns it into an
-            // empty literal.
-            return value == null ? null : value.Replace("'", "''");
         }
 
         // SQL数値リテラル用に整数であることを確認する

@@ -40,7 +40,6 @@ namespace DocCreate
             DataGridViewCellStyle dataGridViewCellStyle18 = new DataGridViewCellStyle();
             DataGridViewCellStyle dataGridViewCellStyle19 = new DataGridViewCellStyle();
             DataGridViewCellStyle dataGridViewCellStyle20 = new DataGridViewCellStyle();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(Form3));
             tabControl1 = new TabControl();
             tabPage1 = new TabPage();
             button26 = new Button();
@@ -2574,7 +2573,6 @@ namespace DocCreate
             this.Controls.Add(button1);
             this.Controls.Add(tabControl1);
             this.Controls.Add(button2);
-            this.Icon = (Icon)resources.GetObject("$this.Icon");
             this.KeyPreview = true;
             this.Margin = new Padding(2);
             this.MaximizeBox = false;

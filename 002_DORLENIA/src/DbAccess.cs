@@ -21,7 +21,7 @@ namespace DORLENIA
         /// <summary>
         /// データベースのパス
         /// </summary>
-        private static string _db_path = Application.StartupPath + "\\..\\QUARIVO_DATA\\db\\DCRDB.FDB";
+        private static string _db_path = System.IO.Path.Combine(Application.StartupPath, "..", "QUARIVO_DATA", "db", "DCRDB.FDB");
         /// <summary>
         /// 接続文字列
         /// </summary>

@@ -417,7 +417,7 @@ namespace DORLENIA
                         xmlname = "OML-11";
                         // The temporary file is also passed to FTPFileCopy, so this call must come
                         // before the Delete below.
-                        CopyResult = FTPFileCopy(strFile, strPatID, sDate1, xmlname);
+                        FTPFileCopy(strFile, strPatID, sDate1, xmlname);
                     }
 
 
@@ -790,7 +790,7 @@ namespace DORLENIA
 
                         xmlname = "OML-11";
 
-                        CopyResult = FTPFileCopy(strFile, strPatID, sDate1, xmlname);
+                        FTPFileCopy(strFile, strPatID, sDate1, xmlname);
                     }
 
 

@@ -732,6 +732,7 @@ namespace DORLENIA
 			string ftpPort = setdoc.appSettings.FTPPort;
 			string ftpUser = setdoc.appSettings.FTPUser;
 			string ftpPass = setdoc.appSettings.FTPPass;
+			ftpHost = ftpHost + ":" + ftpPort;
 
 			// An empty root puts the tree directly under the host.
 			if (ftpRoot != "") {

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Diagnostics;
-using special;
-using MI.Plugin;
 using log4net;
 using System.IO;
 
@@ -464,18 +462,16 @@ namespace DORLENIA
                         {
                             if (YakCha != "")
                             {
-                                // Padding runs up to ArrYakureki.Count, the list the drug-history
-                                // tabs fill, while this method adds its drugs to ArrChusyareki.
-                                for (int j = ArrYouhou.Count; j < ArrYakureki.Count; j++)
+                                for (int j = ArrYouhou.Count; j < ArrChusyareki.Count; j++)
                                     ArrYouhou.Add(data[i - 1]);
-                                for (int j = ArrYouhouComment.Count; j < ArrYakureki.Count; j++)
+                                for (int j = ArrYouhouComment.Count; j < ArrChusyareki.Count; j++)
                                     ArrYouhouComment.Add(ChuName);
                             }
                             else
                             {
-                                for (int j = ArrYouhou.Count; j < ArrYakureki.Count; j++)
+                                for (int j = ArrYouhou.Count; j < ArrChusyareki.Count; j++)
                                     ArrYouhou.Add(null);
-                                for (int j = ArrYouhouComment.Count; j < ArrYakureki.Count; j++)
+                                for (int j = ArrYouhouComment.Count; j < ArrChusyareki.Count; j++)
                                     ArrYouhouComment.Add(null);
                             }
                             ChuName = "";
@@ -539,16 +535,16 @@ namespace DORLENIA
                         dataGridView3.Rows[idx].Cells[3].Value = DenNo;
                         if (YakCha != "")
                         {
-                            for (int j = ArrYouhou.Count; j < ArrYakureki.Count; j++)
+                            for (int j = ArrYouhou.Count; j < ArrChusyareki.Count; j++)
                                 ArrYouhou.Add(data[data.Length - 1]);
-                            for (int j = ArrYouhouComment.Count; j < ArrYakureki.Count; j++)
+                            for (int j = ArrYouhouComment.Count; j < ArrChusyareki.Count; j++)
                                 ArrYouhouComment.Add(ChuName);
                         }
                         else
                         {
-                            for (int j = ArrYouhou.Count; j < ArrYakureki.Count; j++)
+                            for (int j = ArrYouhou.Count; j < ArrChusyareki.Count; j++)
                                 ArrYouhou.Add(null);
-                            for (int j = ArrYouhouComment.Count; j < ArrYakureki.Count; j++)
+                            for (int j = ArrYouhouComment.Count; j < ArrChusyareki.Count; j++)
                                 ArrYouhouComment.Add(null);
                         }
                     }

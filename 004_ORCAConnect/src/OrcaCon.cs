@@ -24,6 +24,7 @@ namespace ORCAConnect
         public List<Examination> NyuinExaminationList = new List<Examination>();    //入院
         public List<Memo> MemoList = new List<Memo>();
         public List<Kinki> KinkiList = new List<Kinki>();
+        public List<Master> MasterList = new List<Master>();
 
         /// <summary>
         /// 接続先の設定（port は文字列、encode は "UTF-8" 等の文字コード名）
@@ -449,6 +450,61 @@ namespace ORCAConnect
             }
         }
 
+        /// <summary>
+        /// マスタの取得（MasterList）　0:正常　-1:エラー（エラー情報を設定）
+        /// kind: "BYOMEI" 病名, "SYUSYOKU" 修飾語, "SINRYO" 診療行為, "IYAKUHIN" 医薬品, "KIZAI" 特定器材
+        /// </summary>
+        public int GetMaster(string kind)
+        {
+            MasterList = new List<Master>();
+            ErrorSQL = "";
+            string sql;
+            string kbn = "";
+            switch (kind)
+            {
+                case "BYOMEI":
+                    sql = "SELECT byomeicd AS cd, byomei AS name, '' AS unit, icd10_1, icd10_2 FROM tbl_byomei WHERE byomeicd NOT LIKE 'ZZZ%' ORDER BY byomeicd";
+                    break;
+                case "SYUSYOKU":
+                    //修飾語は ZZZ を除いた4桁がコード
+                    sql = "SELECT substr(byomeicd, 4) AS cd, byomei AS name, '' AS unit, '' AS icd10_1, '' AS icd10_2 FROM tbl_byomei WHERE byomeicd LIKE 'ZZZ%' ORDER BY byomeicd";
+                    break;
+                default:
+                    //点数マスタはコードの先頭1桁で分ける（有効終了日の最も新しい行）
+                    kbn = (kind == "SINRYO") ? "1%" : (kind == "IYAKUHIN") ? "6%" : "7%";
+                    sql = "SELECT DISTINCT ON (srycd) srycd AS cd, name, taniname AS unit, '' AS icd10_1, '' AS icd10_2 FROM tbl_tensu WHERE srycd LIKE @kbn ORDER BY srycd, yukoedymd DESC";
+                    break;
+            }
+            try
+            {
+                using (NpgsqlConnection con = Open())
+                using (NpgsqlCommand cmd = new NpgsqlCommand(sql, con))
+                {
+                    ErrorSQL = sql;
+                    cmd.Parameters.AddWithValue("@kbn", kbn);
+                    using (NpgsqlDataReader dr = cmd.ExecuteReader())
+                    {
+                        while (dr.Read())
+                        {
+                            Master ms = new Master();
+                            ms.CD = Str(dr, "cd");
+                            ms.Name = Str(dr, "name");
+                            ms.Unit = Str(dr, "unit");
+                            ms.ICD10_1 = Str(dr, "icd10_1");
+                            ms.ICD10_2 = Str(dr, "icd10_2");
+                            MasterList.Add(ms);
+                        }
+                    }
+                }
+                return 0;
+            }
+            catch (Exception ex)
+            {
+                SetError(ex);
+                return -1;
+            }
+        }
+
         private NpgsqlConnection Open()
         {
             NpgsqlConnection con = new NpgsqlConnection(_connectionString);
@@ -497,5 +553,17 @@ namespace ORCAConnect
             }
             return "";
         }
+    }
+
+    /// <summary>
+    /// マスタ（病名・修飾語・診療行為・医薬品・特定器材）の1件
+    /// </summary>
+    public class Master
+    {
+        public string CD = "";          //コード
+        public string Name = "";        //名称
+        public string Unit = "";        //単位（医薬品・特定器材）
+        public string ICD10_1 = "";     //ICD10（病名）
+        public string ICD10_2 = "";     //ICD10 複数分類（病名）
     }
 }

@@ -167,3 +167,22 @@ CREATE TABLE tbl_ptmynumber (
     id_value    varchar(100),
     biko        varchar(200)
 );
+
+-- 病名マスタ（DocCreate の日レセマスタ取り込み: M_BYOMEI, M_SYUSYOKU）
+-- 修飾語も同じ表に byomeicd = 'ZZZ' + 修飾語コード4桁 で入っている。
+CREATE TABLE tbl_byomei (
+    byomeicd    varchar(20) PRIMARY KEY, -- 病名コード（修飾語は ZZZ9999）
+    byomei      varchar(200),           -- 病名
+    icd10_1     varchar(10),            -- ICD10
+    icd10_2     varchar(10)             -- ICD10（複数分類）
+);
+
+-- 点数マスタ（DocCreate の日レセマスタ取り込み: M_SINRYO, M_IYAKUHIN, M_KIZAI）
+-- 診療行為コードの先頭 1 桁で分かれる: 1 = 診療行為, 6 = 医薬品, 7 = 特定器材。
+-- 同じコードが有効期間ごとに複数行ある（有効終了日の最も新しい行が現在のもの）。
+CREATE TABLE tbl_tensu (
+    srycd       char(9) NOT NULL,       -- 診療行為コード
+    yukoedymd   char(8) NOT NULL,       -- 有効終了日
+    name        varchar(200),           -- 名称
+    taniname    varchar(24)             -- 単位
+);

@@ -1,0 +1,288 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using FirebirdSql.Data.FirebirdClient;
+
+namespace DocCreate
+{
+    public partial class Form1 : Form
+    {
+        //設定
+        private SetDoc sd = new SetDoc();
+        //ORCA問い合わせ
+        private ORCAConnect.OrcaCon oc;
+        //DB接続
+        private FbConnection conn;
+        private string _connectionString = "DataSource=localhost;Database=" + _db_path + ";User=SYSDBA;Password=masterkey;Dialect=3;Character Set=UTF8";
+
+        //患者一覧（0:No 1:マーク 2:患者番号 3:氏名 4:カナ 5:生年月日 6:年齢 7:性別 8:最終来院日）
+        private DataTable data_table = new DataTable();
+        //再表示中に一時的に表示する空の一覧
+        private DataTable redraw_table;
+
+        //ログインユーザー
+        private string pLoginUser = "";
+        private int pLoginUserID = 0;
+        private string pLoginUserName = "";
+        private string pLoginUserRenkei = "";
+        private string pLoginUserRoll = "";
+        private string pLoginUserBackup = "";
+
+        //選択行の太字
+        private Font BoldFont;
+        private bool bBold = false;
+        //生年月日の表示（1:和暦短縮）
+        private int iBirthType = 0;
+
+        //他のプログラムからの起動時の患者
+        private List<ListViewItem> _AutoCoopitem = new List<ListViewItem>();
+
+        public Form1()
+        {
+            InitializeComponent();
+
+            //患者一覧
+            data_table.Columns.Add("NO", typeof(string));
+            data_table.Columns.Add("MARK", typeof(string));
+            data_table.Columns.Add("PTID", typeof(string));
+            data_table.Columns.Add("NAME", typeof(string));
+            data_table.Columns.Add("NAME_KANA", typeof(string));
+            data_table.Columns.Add("BIRTH", typeof(DateTime));
+            data_table.Columns.Add("AGE", typeof(int));
+            data_table.Columns.Add("SEX", typeof(string));
+            data_table.Columns.Add("LAST_SRYYMD", typeof(DateTime));
+            redraw_table = data_table.Clone();
+            dataGridView1.DataSource = data_table;
+
+            BoldFont = new Font(dataGridView1.Font, FontStyle.Bold);
+
+            //画面の位置と大きさ
+            if (sd.appSettings.w > 0 && sd.appSettings.h > 0)
+            {
+                this.StartPosition = FormStartPosition.Manual;
+                this.Width = sd.appSettings.w;
+                this.Height = sd.appSettings.h;
+                this.Left = sd.appSettings.x;
+                this.Top = sd.appSettings.y;
+            }
+
+            //患者一覧の設定
+            SetListSetting();
+
+            //HL7出力
+            if (sd.appSettings.DataOutHL7 == 1)
+            {
+                hL7準拠出力ToolStripMenuItem.CheckState = CheckState.Checked;
+                button10.Visible = true;
+            }
+            else
+            {
+                hL7準拠出力ToolStripMenuItem.CheckState = CheckState.Unchecked;
+                button10.Visible = false;
+            }
+
+            //ラベル発行
+            button21.Visible = sd.appSettings.IsLabelPrint;
+
+            //起動時の更新チェック
+            起動時に更新チェックをおこなうToolStripMenuItem.Checked = sd.appSettings.AutoCheck;
+
+            InitButton(false);
+        }
+
+        /// <summary>
+        /// 患者一覧の列幅・並び・表示、色、太字、生年月日の表示を設定ファイルから適用する
+        /// </summary>
+        private void SetListSetting()
+        {
+            //列幅
+            int[] iWidth = { sd.appSettings.PatientListCol0w, sd.appSettings.PatientListCol1w, sd.appSettings.PatientListCol2w,
+                             sd.appSettings.PatientListCol3w, sd.appSettings.PatientListCol4w, sd.appSettings.PatientListCol5w,
+                             sd.appSettings.PatientListCol6w, sd.appSettings.PatientListCol7w, sd.appSettings.PatientListCol8w };
+            for (int i = 0; i < iWidth.Length; i++)
+            {
+                if (iWidth[i] > 0)
+                {
+                    dataGridView1.Columns[i].Width = iWidth[i];
+                }
+            }
+
+            //列の並び
+            int[] iDisp = { sd.appSettings.PatientListCol1d, sd.appSettings.PatientListCol2d, sd.appSettings.PatientListCol3d, sd.appSettings.PatientListCol4d,
+                            sd.appSettings.PatientListCol5d, sd.appSettings.PatientListCol6d, sd.appSettings.PatientListCol7d, sd.appSettings.PatientListCol8d };
+            for (int i = 0; i < iDisp.Length; i++)
+            {
+                if (iDisp[i] > 0)
+                {
+                    dataGridView1.Columns[iDisp[i]].DisplayIndex = i + 1;
+                }
+            }
+
+            //列の表示
+            bool[] bVisible = { sd.appSettings.PatientListCol1v, sd.appSettings.PatientListCol2v, sd.appSettings.PatientListCol3v, sd.appSettings.PatientListCol4v,
+                                sd.appSettings.PatientListCol5v, sd.appSettings.PatientListCol6v, sd.appSettings.PatientListCol7v, sd.appSettings.PatientListCol8v };
+            for (int i = 0; i < bVisible.Length; i++)
+            {
+                dataGridView1.Columns[i + 1].Visible = bVisible[i];
+            }
+
+            //奇数行の色つけ
+            if (!sd.appSettings.ViewAlter)
+            {
+                dataGridView1.AlternatingRowsDefaultCellStyle = new DataGridViewCellStyle();
+            }
+            else
+            {
+                dataGridView1.AlternatingRowsDefaultCellStyle = dataGridView2.AlternatingRowsDefaultCellStyle;
+                dataGridView1.AlternatingRowsDefaultCellStyle.BackColor = Color.FromArgb(sd.appSettings.AlterColorR, sd.appSettings.AlterColorG, sd.appSettings.AlterColorB);
+            }
+            //選択行の色
+            if (sd.appSettings.SelRowColorR >= 0 && sd.appSettings.SelRowColorG >= 0 && sd.appSettings.SelRowColorB >= 0)
+            {
+                dataGridView1.RowsDefaultCellStyle.SelectionBackColor = Color.FromArgb(sd.appSettings.SelRowColorR, sd.appSettings.SelRowColorG, sd.appSettings.SelRowColorB);
+                if (sd.appSettings.ViewAlter)
+                {
+                    dataGridView1.AlternatingRowsDefaultCellStyle.SelectionBackColor = Color.FromArgb(sd.appSettings.SelRowColorR, sd.appSettings.SelRowColorG, sd.appSettings.SelRowColorB);
+                }
+            }
+            //選択行の文字色
+            if (sd.appSettings.SelRowBlack)
+            {
+                dataGridView1.RowsDefaultCellStyle.SelectionForeColor = Color.Black;
+            }
+            else
+            {
+                dataGridView1.RowsDefaultCellStyle.SelectionForeColor = Color.White;
+            }
+            //選択行の太文字
+            bBold = sd.appSettings.SelRowBold;
+
+            //生年月日の表示
+            iBirthType = sd.appSettings.BirthType;
+        }
+
+        /// <summary>
+        /// ログイン（Form6）。キャンセルされたら false
+        /// </summary>
+        /// <returns></returns>
+        public bool LoginCheck()
+        {
+            Form6 form6 = new Form6();
+
+            DialogResult ret = form6.ShowDialog();
+
+            if (ret != DialogResult.OK)
+            {
+                return false;
+            }
+
+            pLoginUser = form6.pLoginUser;
+            pLoginUserID = form6.pLoginUserID;
+            pLoginUserName = form6.pLoginUserName;
+            pLoginUserRenkei = form6.pLoginUserRenkei;
+            pLoginUserRoll = form6.pLoginUserRoll;
+            pLoginUserBackup = form6.pLoginUserBackup;
+
+            this.Text = "QUARIVO(メインメニュー)  [ログイン：" + pLoginUser + "]";
+
+            //管理者メニューの表示・非表示
+            if (pLoginUserRoll == "0")
+            {
+                パスワード変更ToolStripMenuItem.Visible = false;
+                ユーザー管理ToolStripMenuItem.Visible = true;
+                toolStripMenuItem3.Visible = true;
+                dB初期化IToolStripMenuItem.Visible = true;
+            }
+            else
+            {
+                パスワード変更ToolStripMenuItem.Visible = true;
+                ユーザー管理ToolStripMenuItem.Visible = false;
+                toolStripMenuItem3.Visible = false;
+                dB初期化IToolStripMenuItem.Visible = false;
+            }
+            //バックアップメニューの表示・非表示
+            if (pLoginUserBackup == "1")
+            {
+                バックアップ設定BToolStripMenuItem.Visible = true;
+            }
+            else
+            {
+                バックアップ設定BToolStripMenuItem.Visible = false;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// 他のプログラムからの起動：紹介状
+        /// </summary>
+        public void CallPatientAutoCoopSyokai()
+        {
+            CallPatientAutoCoop(0);
+        }
+
+        /// <summary>
+        /// 他のプログラムからの起動：診断書
+        /// </summary>
+        public void CallPatientAutoCoopSindan()
+        {
+            CallPatientAutoCoop(1);
+        }
+
+        /// <summary>
+        /// 他のプログラムからの起動：単回
+        /// </summary>
+        public void CallPatientAutoCoopTankai()
+        {
+            CallPatientAutoCoop(2);
+        }
+
+        /// <summary>
+        /// 他のプログラムからの起動：時系列
+        /// </summary>
+        public void CallPatientAutoCoopJikeiretsu()
+        {
+            CallPatientAutoCoop(4);
+        }
+
+        /// <summary>
+        /// 起動時に渡された患者番号の患者で文書作成画面（Form14）を開く
+        /// </summary>
+        /// <param name="iDocType">文書種別（0:紹介状 1:診断書 2:単回 4:時系列 ※3はラベル）</param>
+        private void CallPatientAutoCoop(int iDocType)
+        {
+            //患者の検索（見つからなければORCAから取得）
+            GetPatientAutoCoop(Program.sCoopPatientID);
+            if (_AutoCoopitem.Count <= 0)
+            {
+                return;
+            }
+
+            ListViewItem item = _AutoCoopitem[0];
+
+            Program.sSendSelHosp = "";
+            Program.sSendSelKa = "";
+            Program.dr.GetData(item.SubItems[1].Text);
+
+            Form14 f = new Form14();
+            f.pPatientID = item.SubItems[1].Text;
+            f.pPatientName = item.SubItems[2].Text;
+            f.pPatientKana = item.SubItems[3].Text;
+            f.pPatientBirth = item.SubItems[4].Text;
+            f.pPatientAge = item.SubItems[5].Text;
+            f.pPatientSex = item.SubItems[6].Text;
+            if (item.SubItems[7].Text != "")
+            {
+                f.bDouiFlg = true;
+            }
+            f.pDocType = iDocType;
+            f.pLoginUser = pLoginUser;
+            f.pLoginUserID = pLoginUserID;
+            f.pLoginUserName = pLoginUserName;
+            f.pLoginUserRenkei = pLoginUserRenkei;
+            f.ShowDialog();
+        }
+    }
+}

@@ -1,0 +1,317 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using DORLENIA;
+using Xunit;
+
+namespace Suite.Tests
+{
+    /// <summary>
+    /// DORLENIA のメニューから開くダイアログ（出力先フォルダ設定・傷病名／検査／薬剤マスタ・対象患者リスト）を
+    /// メニューの処理と同じ順に動かす（生成 → 表示時の Load → コントロールに入力 → ボタンのハンドラ）。
+    /// ShowDialog は使わない。設定ファイル DORLENIA.xml と *.dat は StartupPath（tests/bin）に置かれるので、
+    /// 元の内容を退避して終わりに戻す。
+    /// </summary>
+    [Collection("db")]
+    public class DorleniaDialogTests : IDisposable
+    {
+        static readonly string Dir = Application.StartupPath;
+        static readonly string[] Files = { "DORLENIA.xml", "byomei.dat", "kensa.dat", "yakuzai.dat" };
+        static readonly Encoding Sjis = Encoding.GetEncoding("Shift_JIS");
+        readonly string work = Path.Combine(Path.GetTempPath(), "dorlenia_dlg_" + Guid.NewGuid().ToString("N"));
+        readonly string outDir;
+
+        public DorleniaDialogTests()
+        {
+            Directory.CreateDirectory(work);
+            outDir = Path.Combine(work, "out");
+            foreach (string f in Files)
+            {
+                string p = Path.Combine(Dir, f);
+                if (File.Exists(p)) File.Move(p, Path.Combine(work, f + ".keep"));
+            }
+        }
+
+        public void Dispose()
+        {
+            FirebirdSql.Data.FirebirdClient.FbConnection.ClearAllPools();
+            foreach (string f in Files)
+            {
+                string p = Path.Combine(Dir, f);
+                if (File.Exists(p)) File.Delete(p);
+                string keep = Path.Combine(work, f + ".keep");
+                if (File.Exists(keep)) File.Move(keep, p);
+            }
+            Directory.Delete(work, true);
+        }
+
+        // ---- ヘルパー ----
+        static object Call(object o, string name, params object[] args)
+        {
+            MethodInfo m = o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            return m.Invoke(o, args);
+        }
+        static T Ctl<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+        static void Set(object o, string name, object value)
+        {
+            o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, value);
+        }
+        static void Click(Form f, string handler)
+        {
+            Call(f, handler, f, EventArgs.Empty);
+        }
+
+        /// <summary>患者 2 人（123 は同意済み、456 は未同意）と 123 の病名 1 件</summary>
+        static void InsertPatients()
+        {
+            TestDb.Create();
+            TestDb.Exec("INSERT INTO PATIENT (PTID, NAME, NAME_KANA, BIRTH, SEX, UPDATED) VALUES ('123', '山田 太郎', 'ヤマダ タロウ', '1950-04-01', 1, CURRENT_TIMESTAMP)");
+            TestDb.Exec("INSERT INTO PATIENT (PTID, NAME, NAME_KANA, BIRTH, SEX, UPDATED) VALUES ('456', '鈴木 花子', 'スズキ ハナコ', '1960-05-02', 2, CURRENT_TIMESTAMP)");
+            TestDb.Exec("INSERT INTO PATIENT_SUB (PTID) VALUES ('123')");
+            TestDb.Exec("INSERT INTO PATIENT_SUB (PTID) VALUES ('456')");
+            TestDb.Exec("INSERT INTO PATIENT_SUB2 (PTID, CONCENT, NYUGAI_KBN) VALUES ('123', '同意する', '外来')");
+            TestDb.Exec("INSERT INTO PATIENT_SUB2 (PTID, CONCENT, NYUGAI_KBN) VALUES ('456', '同意しない', '外来')");
+            TestDb.Exec("INSERT INTO DISEASE (PTID, SRYYMD, RENNUM, BYOMEI, UTAGAIFLG, SYUBYOFLG, TENKIKBN) VALUES ('123', '2024-04-01', 1, '胃炎', '', '', '')");
+        }
+
+        /// <summary>出力先・文字コードだけを決めた設定（ダイアログを通さない前提条件）</summary>
+        void SaveBaseSettings()
+        {
+            SetDoc sd = new SetDoc();
+            sd.appSettings.OutFolder = outDir;
+            sd.appSettings.Encode = "utf8";
+            sd.appSettings.BOM = 1;
+            sd.Save();
+            Directory.CreateDirectory(outDir);
+        }
+
+        /// <summary>Program と同じく FormMain を作って表示する（Load でマスタの表と患者一覧が作られる）</summary>
+        static FormMain Open()
+        {
+            FormMain fm = new FormMain();
+            fm.Show();
+            Application.DoEvents();
+            return fm;
+        }
+
+        /// <summary>手動出力（button14_Click）の患者 1 人分と同じ：患者を読み OutDataFile を呼ぶ</summary>
+        static void ExportPatient(FormMain fm, string ptid)
+        {
+            DbAccess db = Ctl<DbAccess>(fm, "dbAccess");
+            PatientData pd = db.GetPatient(ptid);
+            Set(fm, "CurrentPatientID", pd.PatientID);
+            Set(fm, "CurPatientData", pd);
+            Call(fm, "OutDataFile");
+        }
+
+        string[] OutFiles(string pattern)
+        {
+            return Directory.Exists(outDir) ? Directory.GetFiles(outDir, pattern, SearchOption.AllDirectories) : new string[0];
+        }
+
+        static void WriteCsv(string path, params string[] lines)
+        {
+            File.WriteAllLines(path, lines, Sjis);
+        }
+
+        // ---- 出力先フォルダ設定 ----
+
+        [Fact]
+        public void FormSetting_OK_SavesPaddingAndTheNextExportUsesIt()
+        {
+            InsertPatients();
+            SaveBaseSettings();
+            FormMain fm = Open();
+            try
+            {
+                ExportPatient(fm, "123");
+                Assert.NotEmpty(OutFiles("123_-_ADT-00_*"));
+
+                // メニュー「出力先フォルダ設定」：ダイアログで患者IDを10桁に0埋め、OK
+                FormSetting fs = new FormSetting();
+                Click(fs, "FormSetting_Load");
+                Assert.Equal(outDir, Ctl<TextBox>(fs, "textBox1").Text);
+                Ctl<CheckBox>(fs, "checkBox6").Checked = true;
+                Ctl<NumericUpDown>(fs, "numericUpDown1").Value = 10;
+                Ctl<TextBox>(fs, "textBox4").Text = "0";
+                Ctl<ComboBox>(fs, "comboBox3").SelectedIndex = 0;
+                Click(fs, "buttonOK_Click");
+                Assert.Equal(DialogResult.OK, fs.DialogResult);
+                fs.Dispose();
+                // 呼出し元は OK のとき設定を読み直す
+                Ctl<SetDoc>(fm, "setdoc").ReLoad();
+
+                ExportPatient(fm, "123");
+                string[] padded = OutFiles("0000000123_-_ADT-00_*");
+                Assert.Single(padded);
+                Assert.Contains("|0000000123^^^^PI|", File.ReadAllText(padded[0]));
+            }
+            finally { fm.Dispose(); }
+        }
+
+        [Fact]
+        public void FormSetting_ShowsAndKeepsEverySetting_ClockTimesWithoutLeadingZero()
+        {
+            SetDoc sd = new SetDoc();
+            sd.appSettings.Encode = "sjis";
+            sd.appSettings.Kaigyo = "crlf";
+            sd.appSettings.FTPHost = "127.0.0.1";
+            sd.appSettings.FTPPort = "2121";
+            sd.appSettings.isFTP = 1;
+            sd.appSettings.isPassiv = 0;
+            sd.appSettings.LastGetDate = "2024-04-01";
+            sd.Save();
+
+            FormSetting fs = new FormSetting();
+            Click(fs, "FormSetting_Load");
+            Assert.Equal("Shift_JIS", Ctl<ComboBox>(fs, "comboBox1").Text);
+            Assert.Equal("CR+LF", Ctl<ComboBox>(fs, "comboBox2").Text);
+            Assert.True(Ctl<CheckBox>(fs, "checkBox9").Checked);
+            Assert.False(Ctl<CheckBox>(fs, "checkBox11").Checked);
+            Ctl<RadioButton>(fs, "radioButton2").Checked = true;
+            Ctl<TextBox>(fs, "textBox11").Text = "09";
+            Ctl<TextBox>(fs, "textBox12").Text = "05";
+            Ctl<TextBox>(fs, "textBox13").Text = "";
+            Click(fs, "buttonOK_Click");
+            fs.Dispose();
+
+            sd.ReLoad();
+            // 自動出力は DateTime.Now.ToString("H:m") と文字列で比べるので前0なしで保存する
+            Assert.Equal(1, sd.appSettings.AutoMode);
+            Assert.Equal("9:5", sd.appSettings.UpHour1 + ":" + sd.appSettings.UpMin1);
+            Assert.Equal("", sd.appSettings.UpHour2);
+            // 画面で触らなかった設定はそのまま
+            Assert.Equal("sjis", sd.appSettings.Encode);
+            Assert.Equal("crlf", sd.appSettings.Kaigyo);
+            Assert.Equal("2121", sd.appSettings.FTPPort);
+            Assert.Equal(1, sd.appSettings.isFTP);
+            Assert.Equal(0, sd.appSettings.isPassiv);
+            Assert.Equal("2024-04-01", sd.appSettings.LastGetDate);
+        }
+
+        // ---- 傷病名マスタ ----
+
+        [Fact]
+        public void FormSyobyo_ImportCsv_GivesTheDiseaseCodeInTheNextPPR()
+        {
+            InsertPatients();
+            SaveBaseSettings();
+            FormMain fm = Open();
+            try
+            {
+                ExportPatient(fm, "123");
+                string[] before = OutFiles("*_PPR-01_*");
+                Assert.Single(before);
+                Assert.Contains("ZPR||^胃炎^MDCDX2", File.ReadAllText(before[0]));
+                File.Delete(before[0]);
+
+                // メニュー「傷病名マスタ」：見出し付きCSV（コード,名称,ICD10 の順）を列を指定して新規作成で取込み、OK
+                string csv = Path.Combine(work, "byomei.csv");
+                WriteCsv(csv, "コード,傷病名,ICD10", "8830052,胃炎,K297");
+                FormSyobyo f = new FormSyobyo();
+                Click(f, "FormSyobyo_Load");
+                Ctl<TextBox>(f, "textBox1").Text = csv;
+                Ctl<NumericUpDown>(f, "numericUpDown1").Value = 2;
+                Ctl<NumericUpDown>(f, "numericUpDown2").Value = 1;
+                Ctl<NumericUpDown>(f, "numericUpDown3").Value = 3;
+                Ctl<CheckBox>(f, "checkBox4").Checked = true;
+                Click(f, "button2_Click");
+                Assert.Equal(1, Ctl<ListView>(f, "listView1").Items.Count);
+                Click(f, "buttonOK_Click");
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+                f.Dispose();
+                // 呼出し元は OK のとき病名の表を読み直す
+                Call(fm, "CreateByomeiHash");
+
+                ExportPatient(fm, "123");
+                string[] after = OutFiles("*_PPR-01_*");
+                Assert.Single(after);
+                string text = File.ReadAllText(after[0]);
+                Assert.Contains("ZPR||8830052^胃炎^MDCDX2", text);
+                Assert.Contains("8830052^胃炎^MDCDX2", text.Split('\r', '\n').First(l => l.StartsWith("PRB|")));
+            }
+            finally { fm.Dispose(); }
+        }
+
+        [Fact]
+        public void FormSyobyo_Merge_KeepsExistingRowsAndOverwritesTheSameCode()
+        {
+            File.WriteAllLines(Path.Combine(Dir, "byomei.dat"), new[] { "胃炎,8830052,K297", "高血圧症,8833421,I10" }, Sjis);
+            string csv = Path.Combine(work, "add.csv");
+            WriteCsv(csv, "急性胃炎,8830052,K291", "糖尿病,2500013,E14");
+
+            FormSyobyo f = new FormSyobyo();
+            Click(f, "FormSyobyo_Load");
+            Assert.Equal(2, Ctl<ListView>(f, "listView1").Items.Count);
+            Ctl<TextBox>(f, "textBox1").Text = csv;
+            Ctl<RadioButton>(f, "radioButton2").Checked = true;
+            Ctl<CheckBox>(f, "checkBox5").Checked = true;
+            Click(f, "button2_Click");
+            f.Dispose();
+
+            Assert.Equal(new[] { "急性胃炎,8830052,K291", "高血圧症,8833421,I10", "糖尿病,2500013,E14" },
+                         File.ReadAllLines(Path.Combine(Dir, "byomei.dat"), Sjis));
+        }
+
+        // ---- 検査マスタ・薬剤マスタ ----
+
+        [Fact]
+        public void FormKensa_ImportCsv_WritesKensaDatAndShowsTheRows()
+        {
+            string csv = Path.Combine(work, "kensa.csv");
+            WriteCsv(csv, "AST,K001,160019410,3B035000002327201");
+            FormKensa f = new FormKensa();
+            Click(f, "FormKensa_Load");
+            Ctl<TextBox>(f, "textBox1").Text = csv;
+            Click(f, "button2_Click");
+            ListView lv = Ctl<ListView>(f, "listView1");
+            Assert.Equal(1, lv.Items.Count);
+            Assert.Equal("3B035000002327201", lv.Items[0].SubItems[3].Text);
+            Click(f, "buttonOK_Click");
+            Assert.Equal(DialogResult.OK, f.DialogResult);
+            f.Dispose();
+            Assert.Equal(new[] { "AST,K001,160019410,3B035000002327201" }, File.ReadAllLines(Path.Combine(Dir, "kensa.dat"), Sjis));
+        }
+
+        [Fact]
+        public void FormYakuzai_ImportCsv_GivesTheHotCodeToTheDrugMaster()
+        {
+            string csv = Path.Combine(work, "yakuzai.csv");
+            WriteCsv(csv, "610406079,ロキソニン錠６０ｍｇ,1149019F1560,1035403010101");
+            FormYakuzai f = new FormYakuzai();
+            Click(f, "FormYakuzai_Load");
+            Ctl<TextBox>(f, "textBox1").Text = csv;
+            Ctl<NumericUpDown>(f, "numericUpDown1").Value = 2;
+            Ctl<NumericUpDown>(f, "numericUpDown2").Value = 1;
+            Ctl<NumericUpDown>(f, "numericUpDown3").Value = 4;
+            Click(f, "button2_Click");
+            Click(f, "buttonOK_Click");
+            f.Dispose();
+
+            // 呼出し元は OK のとき ym.CreateYakuzaiList() で読み直す
+            YakuzaiMaster ym = new YakuzaiMaster();
+            ym.CreateYakuzaiList();
+            Assert.Equal("1035403010101", ym.getHOTCode("610406079"));
+        }
+
+        // ---- 対象患者リスト ----
+
+        [Fact]
+        public void FormPatient_ListsOnlyConsentedPatients()
+        {
+            InsertPatients();
+            FormPatient f = new FormPatient();
+            Click(f, "FormPatient_Load");
+            ListView lv = Ctl<ListView>(f, "listView1");
+            Assert.Equal(new[] { "123" }, lv.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+            Assert.Equal("山田 太郎", lv.Items[0].SubItems[1].Text);
+            f.Dispose();
+        }
+    }
+}
