@@ -279,6 +279,42 @@ namespace Suite.Tests
             Assert.Equal(new[] { "AST,K001,160019410,3B035000002327201" }, File.ReadAllLines(Path.Combine(Dir, "kensa.dat"), Sjis));
         }
 
+        /// <summary>
+        /// 検査マスタの取込み（名称,検査コード,レセプトコード,JLAC10）のあと、検査オーダー・結果の SPM に JLAC10 の材料コード
+        /// （10～12 桁目）、OBX に JLAC10 コードが出る
+        /// </summary>
+        [Fact]
+        public void FormKensa_ImportCsv_GivesTheJlac10SpecimenInTheNextLabExport()
+        {
+            InsertPatients();
+            string today = DateTime.Today.ToString("yyyy-MM-dd");
+            TestDb.Exec("INSERT INTO INSPECTION (PTID, KENSAYMD, IRAI_NO, NYUGAI_KBN) VALUES ('123', '" + today + "', '1-42', '外来')");
+            TestDb.Exec("INSERT INTO INSPECTION_SUB (PTID, KENSAYMD, IRAI_NO, CODE, NAME, KEKKA, UNIT, HL, SEIJOCHI, SEIJOCHI1, SEIJOCHI2) VALUES ('123', '" + today + "', '1-42', 'K001', 'AST', '25', 'U/L', '', '10-40', '10', '40')");
+            SaveBaseSettings();
+            string csv = Path.Combine(work, "kensa.csv");
+            WriteCsv(csv, "AST,K001,160019410,3B035000002327201");
+            FormKensa f = new FormKensa();
+            Click(f, "FormKensa_Load");
+            Ctl<TextBox>(f, "textBox1").Text = csv;
+            Click(f, "button2_Click");
+            Click(f, "buttonOK_Click");
+            f.Dispose();
+            FormMain fm = Open();
+            try
+            {
+                ExportPatient(fm, "123");
+                string[] order = OutFiles("*_OML-01_*");
+                string[] result = OutFiles("*_OML-11_*");
+                Assert.Single(order);
+                Assert.Single(result);
+                string[] lines = File.ReadAllText(result[0]).Split('\r', '\n');
+                Assert.StartsWith("SPM|1|42_1||023^^JC10|", lines.First(l => l.StartsWith("SPM|")));
+                Assert.Contains("|3B035000002327201^ＡＳＴ^JC10|", lines.First(l => l.StartsWith("OBX|")));
+                Assert.Contains("||023^^JC10|", File.ReadAllText(order[0]).Split('\r', '\n').First(l => l.StartsWith("SPM|")));
+            }
+            finally { fm.Dispose(); }
+        }
+
         [Fact]
         public void FormYakuzai_ImportCsv_GivesTheHotCodeToTheDrugMaster()
         {

@@ -101,10 +101,10 @@ namespace Suite.Tests
         }
 
         /// <summary>手動出力・自動出力のループと同じく、現在の患者を立てて OutDataFile</summary>
-        void Export(FormMain f)
+        void Export(FormMain f, string ptid = PTID)
         {
             DbAccess db = Get<DbAccess>(f, "dbAccess");
-            PatientData p = db.GetPatient(PTID);
+            PatientData p = db.GetPatient(ptid);
             Set(f, "CurrentPatientID", p.PatientID);
             Set(f, "CurPatientData", p);
             Call(f, "OutDataFile");
@@ -133,10 +133,10 @@ namespace Suite.Tests
             TestDb.Exec("INSERT INTO INSPECTION_SUB (PTID, KENSAYMD, IRAI_NO, CODE, NAME, KEKKA, UNIT, HL, SEIJOCHI, SEIJOCHI1, SEIJOCHI2) VALUES ('" + PTID + "', '" + today + "', '1-42', '3D010', 'HbA1c', '5.6', '%', '', '4.6-6.2', '4.6', '6.2')");
         }
 
-        void Exam(int denpyo, int bundle, int rennum, string kbn, string srycd, string name, string suryo, string kaisu, string unit, string zaiten)
+        void Exam(int denpyo, int bundle, int rennum, string kbn, string srycd, string name, string suryo, string kaisu, string unit, string zaiten, string ptid = PTID)
         {
             TestDb.Exec("INSERT INTO EXAMINATION (PTID, SRYYMD, DENPYO_NO, RENNUM, NYUGAIKBN, BUNDLE_ID, SYUKBN, KBN, SRYCD, NAME, SURYO, KAISU, UNIT, ZAITEN) VALUES ('"
-                + PTID + "', '" + today + "', " + denpyo + ", " + rennum + ", '1', " + bundle + ", '" + kbn + "', '" + kbn + "', '" + srycd + "', '" + name + "', '" + suryo + "', '" + kaisu + "', '" + unit + "', '" + zaiten + "')");
+                + ptid + "', '" + today + "', " + denpyo + ", " + rennum + ", '1', " + bundle + ", '" + kbn + "', '" + kbn + "', '" + srycd + "', '" + name + "', '" + suryo + "', '" + kaisu + "', '" + unit + "', '" + zaiten + "')");
         }
 
         /// <summary>出力先の下の、種別 type（ADT-00 など）のファイル（新しい順）</summary>
@@ -214,6 +214,31 @@ namespace Suite.Tests
             string obx = Seg(Message("OML-11", ymd, "OUL^R22^OUL_R22"), "OBX");
             Assert.Contains("|５．６|", obx);
             Assert.Contains("ＨｂＡ１ｃ", obx);
+        }
+
+        /// <summary>
+        /// 出力の 1 回（患者の並び）のとおり 2 人続けて OutDataFile：注射のある患者のあと、処方だけの患者の
+        /// 処方実施 RXA に前の患者の注射の手技コメントが付かない
+        /// </summary>
+        [Fact]
+        public void OutDataFile_NextPatientsPrescriptionGetsNoInjectionCommentOfThePreviousPatient()
+        {
+            InsertPatient();
+            TestDb.Exec("INSERT INTO PATIENT (PTID, NAME, NAME_KANA, BIRTH, SEX, UPDATED) VALUES ('654321', '試験 花子', 'ｼｹﾝ ﾊﾅｺ', '1960-05-02', 2, CURRENT_TIMESTAMP)");
+            TestDb.Exec("INSERT INTO PATIENT_SUB (PTID) VALUES ('654321')");
+            TestDb.Exec("INSERT INTO PATIENT_SUB2 (PTID, CONCENT, NYUGAI_KBN) VALUES ('654321', '同意する', '外来')");
+            Exam(300, 1, 1, "21", "620000001", "テスト錠", "3", "7", "錠", "10", "654321");
+            Exam(300, 1, 2, "21", "001000001", "１日３回毎食後", "1", "7", "", "10", "654321");
+            Settings(0);
+            FormMain f = Open();
+            Export(f);
+            Export(f, "654321");
+
+            string[] omp11 = Directory.GetFiles(Path.Combine(outDir, "654", "321"), "*_OMP-11_*", SearchOption.AllDirectories);
+            Assert.Single(omp11);
+            string rxa = Seg(Lines(omp11[0]), "RXA");
+            Assert.Contains("テスト錠", rxa);
+            Assert.DoesNotContain("点滴注射", rxa);
         }
 
         /// <summary>

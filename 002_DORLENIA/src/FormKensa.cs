@@ -243,7 +243,7 @@ namespace DORLENIA
 			this.groupBox1.Controls.Add(this.button2);
 			this.groupBox1.Location = new System.Drawing.Point(12, 288);
 			this.groupBox1.Name = "groupBox1";
-			this.groupBox1.Size = new System.Drawing.Size(560, 175);
+			this.groupBox1.Size = new System.Drawing.Size(560, 200);
 			this.groupBox1.TabIndex = 2;
 			this.groupBox1.TabStop = false;
 			this.groupBox1.Text = "CSVファイルから取込";
@@ -266,7 +266,7 @@ namespace DORLENIA
 			// 
 			// button1
 			// 
-			this.button1.Location = new System.Drawing.Point(476, 17);
+			this.button1.Location = new System.Drawing.Point(470, 15);
 			this.button1.Name = "button1";
 			this.button1.Size = new System.Drawing.Size(80, 28);
 			this.button1.TabIndex = 2;
@@ -288,7 +288,7 @@ namespace DORLENIA
 			// 
 			// numericUpDown1
 			// 
-			this.numericUpDown1.Location = new System.Drawing.Point(85, 48);
+			this.numericUpDown1.Location = new System.Drawing.Point(142, 48);
 			this.numericUpDown1.Minimum = new decimal(new int[] {
 			1,
 			0,
@@ -308,7 +308,7 @@ namespace DORLENIA
 			this.checkBox2.AutoSize = true;
 			this.checkBox2.Checked = true;
 			this.checkBox2.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.checkBox2.Location = new System.Drawing.Point(140, 50);
+			this.checkBox2.Location = new System.Drawing.Point(220, 50);
 			this.checkBox2.Name = "checkBox2";
 			this.checkBox2.Size = new System.Drawing.Size(96, 16);
 			this.checkBox2.TabIndex = 5;
@@ -317,7 +317,7 @@ namespace DORLENIA
 			// 
 			// numericUpDown2
 			// 
-			this.numericUpDown2.Location = new System.Drawing.Point(225, 48);
+			this.numericUpDown2.Location = new System.Drawing.Point(350, 48);
 			this.numericUpDown2.Minimum = new decimal(new int[] {
 			1,
 			0,
@@ -337,7 +337,7 @@ namespace DORLENIA
 			this.checkBox3.AutoSize = true;
 			this.checkBox3.Checked = true;
 			this.checkBox3.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.checkBox3.Location = new System.Drawing.Point(280, 50);
+			this.checkBox3.Location = new System.Drawing.Point(12, 76);
 			this.checkBox3.Name = "checkBox3";
 			this.checkBox3.Size = new System.Drawing.Size(66, 16);
 			this.checkBox3.TabIndex = 7;
@@ -346,7 +346,7 @@ namespace DORLENIA
 			// 
 			// numericUpDown3
 			// 
-			this.numericUpDown3.Location = new System.Drawing.Point(385, 48);
+			this.numericUpDown3.Location = new System.Drawing.Point(142, 74);
 			this.numericUpDown3.Minimum = new decimal(new int[] {
 			1,
 			0,
@@ -366,7 +366,7 @@ namespace DORLENIA
 			this.checkBox7.AutoSize = true;
 			this.checkBox7.Checked = true;
 			this.checkBox7.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.checkBox7.Location = new System.Drawing.Point(440, 50);
+			this.checkBox7.Location = new System.Drawing.Point(220, 76);
 			this.checkBox7.Name = "checkBox7";
 			this.checkBox7.Size = new System.Drawing.Size(70, 16);
 			this.checkBox7.TabIndex = 8;
@@ -375,14 +375,14 @@ namespace DORLENIA
 			// 
 			// numericUpDown4
 			// 
-			this.numericUpDown4.Location = new System.Drawing.Point(510, 48);
+			this.numericUpDown4.Location = new System.Drawing.Point(350, 74);
 			this.numericUpDown4.Minimum = new decimal(new int[] {
 			1,
 			0,
 			0,
 			0});
 			this.numericUpDown4.Name = "numericUpDown4";
-			this.numericUpDown4.Size = new System.Drawing.Size(40, 19);
+			this.numericUpDown4.Size = new System.Drawing.Size(45, 19);
 			this.numericUpDown4.TabIndex = 9;
 			this.numericUpDown4.Value = new decimal(new int[] {
 			4,
@@ -393,7 +393,7 @@ namespace DORLENIA
 			// checkBox4
 			// 
 			this.checkBox4.AutoSize = true;
-			this.checkBox4.Location = new System.Drawing.Point(12, 76);
+			this.checkBox4.Location = new System.Drawing.Point(12, 102);
 			this.checkBox4.Name = "checkBox4";
 			this.checkBox4.Size = new System.Drawing.Size(150, 16);
 			this.checkBox4.TabIndex = 9;
@@ -404,7 +404,7 @@ namespace DORLENIA
 			// 
 			this.radioButton1.AutoSize = true;
 			this.radioButton1.Checked = true;
-			this.radioButton1.Location = new System.Drawing.Point(12, 100);
+			this.radioButton1.Location = new System.Drawing.Point(12, 126);
 			this.radioButton1.Name = "radioButton1";
 			this.radioButton1.Size = new System.Drawing.Size(150, 16);
 			this.radioButton1.TabIndex = 10;
@@ -415,7 +415,7 @@ namespace DORLENIA
 			// radioButton2
 			// 
 			this.radioButton2.AutoSize = true;
-			this.radioButton2.Location = new System.Drawing.Point(12, 122);
+			this.radioButton2.Location = new System.Drawing.Point(12, 148);
 			this.radioButton2.Name = "radioButton2";
 			this.radioButton2.Size = new System.Drawing.Size(100, 16);
 			this.radioButton2.TabIndex = 11;
@@ -427,7 +427,7 @@ namespace DORLENIA
 			// 
 			this.checkBox5.AutoSize = true;
 			this.checkBox5.Enabled = false;
-			this.checkBox5.Location = new System.Drawing.Point(30, 144);
+			this.checkBox5.Location = new System.Drawing.Point(30, 172);
 			this.checkBox5.Name = "checkBox5";
 			this.checkBox5.Size = new System.Drawing.Size(140, 16);
 			this.checkBox5.TabIndex = 12;
@@ -438,7 +438,7 @@ namespace DORLENIA
 			// 
 			this.checkBox6.AutoSize = true;
 			this.checkBox6.Enabled = false;
-			this.checkBox6.Location = new System.Drawing.Point(180, 144);
+			this.checkBox6.Location = new System.Drawing.Point(190, 172);
 			this.checkBox6.Name = "checkBox6";
 			this.checkBox6.Size = new System.Drawing.Size(160, 16);
 			this.checkBox6.TabIndex = 13;
@@ -449,7 +449,7 @@ namespace DORLENIA
 			// 
 			this.checkBox8.AutoSize = true;
 			this.checkBox8.Enabled = false;
-			this.checkBox8.Location = new System.Drawing.Point(350, 144);
+			this.checkBox8.Location = new System.Drawing.Point(398, 172);
 			this.checkBox8.Name = "checkBox8";
 			this.checkBox8.Size = new System.Drawing.Size(130, 16);
 			this.checkBox8.TabIndex = 14;
@@ -458,7 +458,7 @@ namespace DORLENIA
 			// 
 			// button2
 			// 
-			this.button2.Location = new System.Drawing.Point(476, 139);
+			this.button2.Location = new System.Drawing.Point(470, 120);
 			this.button2.Name = "button2";
 			this.button2.Size = new System.Drawing.Size(80, 28);
 			this.button2.TabIndex = 14;
@@ -468,7 +468,7 @@ namespace DORLENIA
 			// 
 			// buttonOK
 			// 
-			this.buttonOK.Location = new System.Drawing.Point(416, 473);
+			this.buttonOK.Location = new System.Drawing.Point(411, 498);
 			this.buttonOK.Name = "buttonOK";
 			this.buttonOK.Size = new System.Drawing.Size(80, 28);
 			this.buttonOK.TabIndex = 3;
@@ -478,7 +478,7 @@ namespace DORLENIA
 			// 
 			// buttonCancel
 			// 
-			this.buttonCancel.Location = new System.Drawing.Point(497, 473);
+			this.buttonCancel.Location = new System.Drawing.Point(492, 498);
 			this.buttonCancel.Name = "buttonCancel";
 			this.buttonCancel.Size = new System.Drawing.Size(80, 28);
 			this.buttonCancel.TabIndex = 4;
@@ -490,7 +490,7 @@ namespace DORLENIA
 			// 
 			this.AcceptButton = this.buttonOK;
 			this.CancelButton = this.buttonCancel;
-			this.ClientSize = new System.Drawing.Size(584, 506);
+			this.ClientSize = new System.Drawing.Size(584, 536);
 			this.Controls.Add(this.listView1);
 			this.Controls.Add(this.label1);
 			this.Controls.Add(this.groupBox1);

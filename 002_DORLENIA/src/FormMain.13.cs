@@ -227,7 +227,7 @@ namespace DORLENIA
 							try {
 								// Dictionary.Add throws on a duplicate key, which the empty catch
 								// swallows. As a result the first occurrence of a key wins.
-								KensaList.Add(fields[1].ToString(), fields[2].ToString());
+								KensaList.Add(fields[1].ToString(), fields[3].ToString());
 							}
 
 							catch {

@@ -24,6 +24,7 @@ namespace DORLENIA
                     dataGridView2.Rows.Clear();
                     ArrYakureki.Clear();
                     ArrYouhou.Clear();
+                    ArrYouhouComment.Clear();
                     ArrYakuCheck.Clear();
                     string dtype1 = dateTimePicker1.Value.ToString("yyyy-MM-dd");
                     string dtype2 = dateTimePicker2.Value.ToString("yyyy-MM-dd");
@@ -163,6 +164,7 @@ namespace DORLENIA
                     dataGridView2.Rows.Clear();
                     ArrYakureki.Clear();
                     ArrYouhou.Clear();
+                    ArrYouhouComment.Clear();
                     ArrYakuCheck.Clear();
                     string dtype1 = dateTimePicker1.Value.ToString("yyyy-MM-dd");
                     string dtype2 = dateTimePicker2.Value.ToString("yyyy-MM-dd");
@@ -285,6 +287,7 @@ namespace DORLENIA
                     dataGridView2.Rows.Clear();
                     ArrYakureki.Clear();
                     ArrYouhou.Clear();
+                    ArrYouhouComment.Clear();
                     ArrYakuCheck.Clear();
                     string dtype1 = dateTimePicker1.Value.ToString("yyyy-MM-dd");
                     string dtype2 = dateTimePicker2.Value.ToString("yyyy-MM-dd");

@@ -44,7 +44,7 @@ namespace DORLENIA
 					ListViewItem item = new ListViewItem(pData.PatientID);
 					item.SubItems.Add(pData.Name);
 					item.SubItems.Add(pData.KanaName);
-					item.SubItems.Add(pData.BirthSeireki);
+					item.SubItems.Add(pData.Birthday);
 					item.SubItems.Add(pData.SexWamei);
 					listView1.Items.Add(item);
 				}
@@ -117,7 +117,7 @@ namespace DORLENIA
 			// columnHeader4
 			// 
 			this.columnHeader4.Text = "生年月日";
-			this.columnHeader4.Width = 100;
+			this.columnHeader4.Width = 110;
 			// 
 			// columnHeader5
 			// 

@@ -248,7 +248,7 @@ namespace DORLENIA
 			// 
 			// button1
 			// 
-			this.button1.Location = new System.Drawing.Point(476, 17);
+			this.button1.Location = new System.Drawing.Point(470, 15);
 			this.button1.Name = "button1";
 			this.button1.Size = new System.Drawing.Size(80, 28);
 			this.button1.TabIndex = 2;
@@ -319,7 +319,7 @@ namespace DORLENIA
 			this.checkBox3.AutoSize = true;
 			this.checkBox3.Checked = true;
 			this.checkBox3.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.checkBox3.Location = new System.Drawing.Point(350, 50);
+			this.checkBox3.Location = new System.Drawing.Point(345, 50);
 			this.checkBox3.Name = "checkBox3";
 			this.checkBox3.Size = new System.Drawing.Size(66, 16);
 			this.checkBox3.TabIndex = 7;
@@ -328,7 +328,7 @@ namespace DORLENIA
 			// 
 			// numericUpDown3
 			// 
-			this.numericUpDown3.Location = new System.Drawing.Point(430, 48);
+			this.numericUpDown3.Location = new System.Drawing.Point(460, 48);
 			this.numericUpDown3.Minimum = new decimal(new int[] {
 			1,
 			0,
@@ -380,7 +380,7 @@ namespace DORLENIA
 			// 
 			this.checkBox5.AutoSize = true;
 			this.checkBox5.Enabled = false;
-			this.checkBox5.Location = new System.Drawing.Point(130, 122);
+			this.checkBox5.Location = new System.Drawing.Point(120, 122);
 			this.checkBox5.Name = "checkBox5";
 			this.checkBox5.Size = new System.Drawing.Size(160, 16);
 			this.checkBox5.TabIndex = 12;
@@ -391,7 +391,7 @@ namespace DORLENIA
 			// 
 			this.checkBox6.AutoSize = true;
 			this.checkBox6.Enabled = false;
-			this.checkBox6.Location = new System.Drawing.Point(300, 122);
+			this.checkBox6.Location = new System.Drawing.Point(315, 122);
 			this.checkBox6.Name = "checkBox6";
 			this.checkBox6.Size = new System.Drawing.Size(150, 16);
 			this.checkBox6.TabIndex = 13;
@@ -400,7 +400,7 @@ namespace DORLENIA
 			// 
 			// button2
 			// 
-			this.button2.Location = new System.Drawing.Point(476, 117);
+			this.button2.Location = new System.Drawing.Point(470, 94);
 			this.button2.Name = "button2";
 			this.button2.Size = new System.Drawing.Size(80, 28);
 			this.button2.TabIndex = 14;
@@ -410,7 +410,7 @@ namespace DORLENIA
 			// 
 			// buttonOK
 			// 
-			this.buttonOK.Location = new System.Drawing.Point(416, 448);
+			this.buttonOK.Location = new System.Drawing.Point(411, 446);
 			this.buttonOK.Name = "buttonOK";
 			this.buttonOK.Size = new System.Drawing.Size(80, 28);
 			this.buttonOK.TabIndex = 3;
@@ -420,7 +420,7 @@ namespace DORLENIA
 			// 
 			// buttonCancel
 			// 
-			this.buttonCancel.Location = new System.Drawing.Point(497, 448);
+			this.buttonCancel.Location = new System.Drawing.Point(492, 446);
 			this.buttonCancel.Name = "buttonCancel";
 			this.buttonCancel.Size = new System.Drawing.Size(80, 28);
 			this.buttonCancel.TabIndex = 4;

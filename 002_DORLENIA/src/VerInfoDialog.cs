@@ -13,7 +13,7 @@ namespace DORLENIA
 			InitializeComponent();
 			//プログラム名とバージョンはアセンブリ情報から取得
 			label1.Text = Application.ProductName;
-			label2.Text = "Version " + Application.ProductVersion;
+			label2.Text = "Version " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(3);
 		}
 
 		/// <summary>
