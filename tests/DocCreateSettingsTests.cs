@@ -70,9 +70,10 @@ namespace Suite.Tests
                 using (NpgsqlCommand cmd = new NpgsqlCommand(sql, con)) cmd.ExecuteNonQuery();
             }
         }
-        /// <summary>メニューのハンドラが ShowDialog で開いたダイアログを、開いたところで操作する</summary>
-        static void WhenShown<T>(Action<T> act) where T : Form
+        /// <summary>open（メニューのハンドラ）が ShowDialog で開いたダイアログを、開いたところで act で操作する</summary>
+        static void OpenAndDrive<T>(Action open, Action<T> act) where T : Form
         {
+            Exception error = null;
             Timer t = new Timer();
             t.Interval = 50;
             t.Tick += delegate
@@ -81,10 +82,14 @@ namespace Suite.Tests
                 if (f != null && f.Visible)
                 {
                     t.Stop();
-                    act(f);
+                    try { act(f); }
+                    catch (Exception ex) { error = ex; f.Close(); }
                 }
             };
             t.Start();
+            open();
+            t.Stop();
+            if (error != null) throw new Exception("ダイアログの操作で失敗", error);
         }
 
         [Fact]
@@ -107,6 +112,7 @@ namespace Suite.Tests
                 Click(f, "button1_Click");
                 Assert.Equal(DialogResult.OK, f.DialogResult);
                 Assert.False((bool)Call(new DBRead(), "CheckOrcaConnect"));
+                Form1 f1 = new Form1();
 
                 // 開き直すと保存した値が出る。ポートを直して接続テスト、OK
                 f = new Form2();
@@ -118,9 +124,8 @@ namespace Suite.Tests
                 Assert.Equal("接続できました", Ctl<Label>(f, "label7").Text);
                 Click(f, "button1_Click");
 
-                // 次の取り込み（Form1 の患者番号指定の取り込み）は保存した接続先から読む
+                // 次の接続と、開いたままの Form1 の次の取り込み（患者番号指定）は保存した接続先から読む
                 Assert.True((bool)Call(new DBRead(), "CheckOrcaConnect"));
-                Form1 f1 = new Form1();
                 Call(f1, "GetPatientFromORCA", "S9700001");
                 Assert.Equal("設定 太郎", Convert.ToString(TestDb.Scalar("SELECT NAME FROM PATIENT WHERE PTID = 'S9700001'")));
                 f1.Dispose();
@@ -135,10 +140,9 @@ namespace Suite.Tests
         public void Form66_ColumnOrderAndLook_ReachPatientList()
         {
             Form1 f1 = new Form1();
-            DataGridView grid = Ctl<DataGridView>(f1, "dataGridView1");
 
             // 患者一覧編集：氏名（列3）を先頭へ、年齢（列6）を隠す、太字、生年月日は短形式
-            WhenShown<Form66>(f =>
+            OpenAndDrive<Form66>(() => Click(f1, "患者一覧編集KToolStripMenuItem_Click"), f =>
             {
                 CheckedListBox list = Ctl<CheckedListBox>(f, "checkedListBox1");
                 Assert.Equal(new[] { "マーク", "患者番号", "氏名", "カナ氏名", "生年月日", "年齢", "性別", "最終来院日" }, list.Items.Cast<string>().ToArray());
@@ -150,7 +154,6 @@ namespace Suite.Tests
                 Ctl<RadioButton>(f, "radioButton2").Checked = true;
                 Click(f, "button1_Click");
             });
-            Click(f1, "患者一覧編集KToolStripMenuItem_Click");
 
             // 呼び出し元は設定を読み直して（並びは表示位置1～8の列番号）、太字と生年月日の形式をすぐ反映する。
             // 並びは DisplayIndex で付けるが、Mono の DataGridView は DisplayIndex の代入で列を入れ替えられない
@@ -164,19 +167,18 @@ namespace Suite.Tests
 
             // 次に開く一覧（Form1 の起動時）は列の表示もそのまま使う
             f1 = new Form1();
-            grid = Ctl<DataGridView>(f1, "dataGridView1");
+            DataGridView grid = Ctl<DataGridView>(f1, "dataGridView1");
             Assert.False(grid.Columns[6].Visible);
             Assert.True(grid.Columns[5].Visible);
 
             // 開き直した編集画面は保存した並びから始まる
-            WhenShown<Form66>(f =>
+            OpenAndDrive<Form66>(() => Click(f1, "患者一覧編集KToolStripMenuItem_Click"), f =>
             {
                 CheckedListBox list = Ctl<CheckedListBox>(f, "checkedListBox1");
                 Assert.Equal("氏名", list.Items[0]);
                 Assert.False(list.GetItemChecked(list.Items.IndexOf("年齢")));
                 f.Close();
             });
-            Click(f1, "患者一覧編集KToolStripMenuItem_Click");
             f1.Dispose();
         }
 

@@ -137,9 +137,9 @@ namespace DocCreate
             // 
             // Column4
             // 
+            this.Column4.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             this.Column4.HeaderText = "実行ファイル";
             this.Column4.Name = "Column4";
-            this.Column4.Width = 307;
             // 
             // button3
             // 

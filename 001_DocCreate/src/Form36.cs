@@ -17,7 +17,7 @@ namespace DocCreate
 
         private void Form36_Load(object sender, EventArgs e)
         {
-            label1.Text = "現在のバージョン：" + Application.ProductVersion;
+            label1.Text = "現在のバージョン：" + typeof(Form36).Assembly.GetName().Version.ToString();
             label2.Text = "更新の確認先が利用できないため、更新をチェックできません。";
         }
 

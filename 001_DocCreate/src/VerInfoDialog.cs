@@ -17,7 +17,7 @@ namespace DocCreate
         {
             label1.Text = Application.ProductName;
             label2.Text = "DocCreate（文書作成）";
-            label3.Text = "バージョン " + Application.ProductVersion;
+            label3.Text = "バージョン " + typeof(VerInfoDialog).Assembly.GetName().Version.ToString();
         }
 
         private void InitializeComponent()
