@@ -30,7 +30,6 @@ namespace Suite.Tests
         {
             if (File.Exists(SettingFile)) File.Move(SettingFile, keep);
             TestDb.Create();
-            new FBDBCreate().SetDBFormat();
             Program.dr = new DBRead();
             Program.sSendSelHosp = "";
             Program.sSendSelKa = "";
@@ -75,23 +74,27 @@ namespace Suite.Tests
             return Directory.Exists(PdfDir) ? Directory.GetFiles(PdfDir, "*.pdf") : new string[0];
         }
 
-        /// <summary>印刷の後に cups-pdf が書いた新しい PDF の文字（pdftotext）</summary>
-        string PrintedText(string[] before)
+        /// <summary>印刷の後に cups-pdf が書いた新しい PDF（marker を含むもの）の文字（pdftotext）</summary>
+        string PrintedText(string[] before, string marker)
         {
-            string pdf = null;
             Stopwatch sw = Stopwatch.StartNew();
-            while (pdf == null && sw.ElapsedMilliseconds < 30000)
+            while (sw.ElapsedMilliseconds < 30000)
             {
-                System.Threading.Thread.Sleep(200);
-                pdf = PdfFiles().Except(before).FirstOrDefault();
+                System.Threading.Thread.Sleep(300);
+                foreach (string pdf in PdfFiles().Except(before))
+                {
+                    Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, StandardOutputEncoding = Encoding.UTF8 });
+                    string s = p.StandardOutput.ReadToEnd();
+                    p.WaitForExit();
+                    if (s.Contains(marker))
+                    {
+                        pdfs.Add(pdf);
+                        return s;
+                    }
+                }
             }
-            Assert.True(pdf != null, "cups-pdf の PDF ができない");
-            pdfs.Add(pdf);
-            System.Threading.Thread.Sleep(500);
-            Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = Encoding.UTF8 });
-            string s = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return s;
+            Assert.True(false, "cups-pdf の PDF ができない");
+            return "";
         }
 
         /// <summary>Form1 が一覧の選択行から渡すのと同じ患者の項目</summary>
@@ -188,7 +191,7 @@ namespace Suite.Tests
             string[] before = PdfFiles();
             Click(f, "button3_Click");
             f.Close();
-            string text = PrintedText(before);
+            string text = PrintedText(before, "D601");
             Assert.Contains("紹介状（循環器）", text);
             Assert.Contains("本態性高血圧症", text);
             Assert.Contains("山田 太郎", text);
@@ -220,8 +223,7 @@ namespace Suite.Tests
             f.pDocType = 3;
             f.ShowDialog();
 
-            string text = PrintedText(before);
-            Assert.Contains("D603", text);
+            string text = PrintedText(before, "D603");
             Assert.Contains("山田 太郎", text);
             Assert.Contains("ヤマダ タロウ", text);
             Assert.Equal(0, Convert.ToInt32(TestDb.Scalar("SELECT COUNT(*) FROM DOCUMENT")));
@@ -238,7 +240,7 @@ namespace Suite.Tests
             Form14 f = NewForm14("D604");
             f.pDocType = 3;
             f.ShowDialog();
-            PrintedText(before);
+            PrintedText(before, "D604");
 
             Assert.Equal(1, Convert.ToInt32(TestDb.Scalar("SELECT PRINT_COL FROM LABEL_PRINT WHERE COL = 2 AND \"ROW\" = 6")));
             Assert.Equal(1, Convert.ToInt32(TestDb.Scalar("SELECT PRINT_ROW FROM LABEL_PRINT WHERE COL = 2 AND \"ROW\" = 6")));
@@ -287,6 +289,42 @@ namespace Suite.Tests
             Assert.Single(vital.Items);
             Assert.Equal("22.5", vital.Items[0].SubItems[4].Text);   // BMI
             f.Close();
+        }
+
+        [Fact]
+        public void Form3_DataOutput_WritesResultsOfChosenFormatAsCsv()
+        {
+            TestDb.Exec("INSERT INTO VS_HEAD (ID, TITLE, VIEW_ORDER) VALUES (1, '糖尿病', 1)");
+            TestDb.Exec("INSERT INTO VS_SUB (ID, CODE, NAME, CENTER) VALUES (1, '0001', 'HbA1c', '')");
+            TestDb.Exec("INSERT INTO VS_SUB (ID, CODE, NAME, CENTER) VALUES (1, '0002', 'GLU', '')");
+            TestDb.Exec("INSERT INTO INSPECTION_SUB (PTID, KENSAYMD, IRAI_NO, CODE, NAME, KEKKA) VALUES ('D606', '2024-05-01', 'A1', '0001', 'HbA1c', '7.2')");
+            TestDb.Exec("INSERT INTO INSPECTION_SUB (PTID, KENSAYMD, IRAI_NO, CODE, NAME, KEKKA) VALUES ('D606', '2024-05-01', 'A1', '0002', 'GLU', '132')");
+            TestDb.Exec("INSERT INTO INSPECTION_SUB (PTID, KENSAYMD, IRAI_NO, CODE, NAME, KEKKA) VALUES ('D606', '2024-05-01', 'A1', '0003', 'TG', '150')");
+            TestDb.Exec("INSERT INTO INSPECTION_SUB (PTID, KENSAYMD, IRAI_NO, CODE, NAME, KEKKA) VALUES ('D606', '2024-06-01', 'A2', '0001', 'HbA1c', '6.9')");
+            string dir = Path.Combine(Path.GetTempPath(), "doccreate_csv_" + Guid.NewGuid().ToString("N"));
+
+            try
+            {
+                Form3 f = new Form3();
+                f.pPatientID = "D606";
+                f.iMode = 4;
+                f.Show();
+                Ctl<ListBox>(f, "listBox1").SelectedIndex = 0;
+                Ctl<TextBox>(f, "textBox15").Text = dir;
+                Click(f, "button21_Click");
+                f.Close();
+
+                // 選んだフォーマットの項目だけを検査日ごとに（設定 CsvFolder に保存）
+                string[] files = Directory.GetFiles(dir, "D606_糖尿病_*.csv");
+                Assert.Single(files);
+                string[] lines = File.ReadAllLines(files[0], Encoding.GetEncoding("Shift_JIS"));
+                Assert.Equal(new[] { "\"検査日\",\"HbA1c\",\"GLU\"", "\"2024/05/01\",\"7.2\",\"132\"", "\"2024/06/01\",\"6.9\",\"\"" }, lines);
+                Assert.Equal(dir, new SetDoc().appSettings.CsvFolder);
+            }
+            finally
+            {
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            }
         }
     }
 }
