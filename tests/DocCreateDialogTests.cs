@@ -353,12 +353,12 @@ namespace Suite.Tests
                 grid.Rows[0].Cells["TEL"].Value = "011-000-0000";             // 北病院を変更
                 grid.CurrentCell = grid.Rows[1].Cells["HOSP_NAME"];
                 Click(f, "button1_Click");                                    // 西病院を行削除
-                DataRow row = dt.NewRow();
-                row["HOSP_NAME"] = "東病院";
-                row["KA"] = "眼科";
-                dt.Rows.Add(row);
+                Click(f, "button4_Click");                                    // 行追加
+                grid.CurrentRow.Cells["HOSP_NAME"].Value = "東病院";
+                grid.CurrentRow.Cells["KA"].Value = "眼科";
                 Click(f, "button2_Click");                                    // 保存
                 Assert.Equal("保存しました", Ctl<Label>(f, "label1").Text);
+                Assert.Equal(2, grid.Rows.Count);
             });
 
             using (FbConnection conn = new FbConnection(TestDb.ConnectionString))

@@ -41,7 +41,7 @@ namespace DocCreate
                     foreach (DataRow row in dt.Rows)
                     {
                         ListViewItem item = new ListViewItem(row["TITLE"].ToString());
-                        item.SubItems.Add(row["CONTENT"].ToString().Replace("\r\n", " "));
+                        item.SubItems.Add(row["CONTENT"].ToString().Replace("\r", "").Replace("\n", " "));
                         item.Tag = row;
                         listView1.Items.Add(item);
                     }

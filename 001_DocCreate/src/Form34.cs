@@ -82,8 +82,8 @@ namespace DocCreate
             // 
             this.label1.Location = new System.Drawing.Point(20, 16);
             this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(320, 60);
-            this.label1.Text = "患者・文書・検査・紹介先・自院情報のデータと画像ファイルをすべて削除します。\r\n（ユーザー・定型文・マスタは残ります）\r\n元に戻せません。実行するにはパスワードを入力してください。";
+            this.label1.Size = new System.Drawing.Size(400, 60);
+            this.label1.Text = "患者・文書・検査・紹介先・自院情報のデータと画像ファイルをすべて削除します。\r\n（ユーザー・定型文・マスタは残ります）元に戻せません。\r\n実行するにはログイン中のユーザーのパスワードを入力してください。";
             // 
             // label2
             // 
@@ -105,11 +105,11 @@ namespace DocCreate
             this.label3.ForeColor = System.Drawing.Color.Red;
             this.label3.Location = new System.Drawing.Point(20, 112);
             this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(320, 20);
+            this.label3.Size = new System.Drawing.Size(400, 20);
             // 
             // button1
             // 
-            this.button1.Location = new System.Drawing.Point(170, 140);
+            this.button1.Location = new System.Drawing.Point(250, 140);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(80, 28);
             this.button1.TabIndex = 1;
@@ -118,7 +118,7 @@ namespace DocCreate
             // 
             // button2
             // 
-            this.button2.Location = new System.Drawing.Point(260, 140);
+            this.button2.Location = new System.Drawing.Point(340, 140);
             this.button2.Name = "button2";
             this.button2.Size = new System.Drawing.Size(80, 28);
             this.button2.TabIndex = 2;
@@ -130,7 +130,7 @@ namespace DocCreate
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.button2;
-            this.ClientSize = new System.Drawing.Size(364, 184);
+            this.ClientSize = new System.Drawing.Size(444, 184);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.textBox1);

@@ -6,8 +6,8 @@ using FirebirdSql.Data.FirebirdClient;
 namespace DocCreate
 {
     /// <summary>
-    /// データ編集（テーブルを選んで一覧で直接編集し保存する）
-    /// 保存できるのは主キーのあるテーブル。ユーザー（パスワード）はユーザー管理で扱う
+    /// データ編集（テーブルを選んで一覧で直接編集・行削除（Delete キー）し保存する。行の追加はしない）
+    /// 選べるのは主キーのあるテーブル。ユーザー（パスワード）はユーザー管理で扱う
     /// </summary>
     public partial class Form52 : Form
     {
@@ -95,16 +95,6 @@ namespace DocCreate
             {
                 dataGridView1.EndEdit();
                 this.BindingContext[dt].EndCurrentEdit();
-                //何も入力していない追加行（一覧の新しい行）は保存しない
-                foreach (DataRow row in dt.Select("", "", DataViewRowState.Added))
-                {
-                    bool bEmpty = true;
-                    foreach (object o in row.ItemArray)
-                    {
-                        if (o != DBNull.Value) bEmpty = false;
-                    }
-                    if (bEmpty) row.Delete();
-                }
                 int n;
                 using (FbConnection conn = new FbConnection(_connectionString))
                 {
@@ -135,6 +125,7 @@ namespace DocCreate
 
         private void InitializeComponent()
         {
+            this.label2 = new System.Windows.Forms.Label();
             this.comboBox1 = new System.Windows.Forms.ComboBox();
             this.dataGridView1 = new System.Windows.Forms.DataGridView();
             this.label1 = new System.Windows.Forms.Label();
@@ -143,10 +134,17 @@ namespace DocCreate
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).BeginInit();
             this.SuspendLayout();
             // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(12, 16);
+            this.label2.Name = "label2";
+            this.label2.Text = "テーブル";
+            // 
             // comboBox1
             // 
             this.comboBox1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBox1.Location = new System.Drawing.Point(12, 12);
+            this.comboBox1.Location = new System.Drawing.Point(70, 12);
             this.comboBox1.Name = "comboBox1";
             this.comboBox1.Size = new System.Drawing.Size(200, 20);
             this.comboBox1.TabIndex = 0;
@@ -157,6 +155,7 @@ namespace DocCreate
             this.dataGridView1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
+            this.dataGridView1.AllowUserToAddRows = false;
             this.dataGridView1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataGridView1.Location = new System.Drawing.Point(12, 40);
             this.dataGridView1.Name = "dataGridView1";
@@ -196,6 +195,7 @@ namespace DocCreate
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(784, 548);
+            this.Controls.Add(this.label2);
             this.Controls.Add(this.comboBox1);
             this.Controls.Add(this.dataGridView1);
             this.Controls.Add(this.label1);
@@ -209,6 +209,7 @@ namespace DocCreate
             this.ResumeLayout(false);
         }
 
+        private System.Windows.Forms.Label label2;
         private System.Windows.Forms.ComboBox comboBox1;
         private System.Windows.Forms.DataGridView dataGridView1;
         private System.Windows.Forms.Label label1;
