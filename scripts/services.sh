@@ -4,7 +4,7 @@
 #  - PostgreSQL : ORCA の代わり（stubs/orca/orca.sql、ロール/DB orca/orca、5432）
 #  - vsftpd     : DORLENIA の FTP 送信先（127.0.0.1:2121、ユーザー dorlenia）
 #  - CUPS       : cups-pdf プリンター（印刷ジョブを PDF にする）
-#  - フォント   : MS UI Gothic 等を IPA フォントに割り当てる（scripts/fonts.conf）
+#  - フォント   : 日本語の代替フォントに IPA ゴシック（Noto CJK だけでは行の高さが大きく、Mono が文字を描かない）
 set -euo pipefail
 here=$(cd "$(dirname "$0")/.." && pwd)
 
@@ -14,12 +14,6 @@ for p in $pkgs; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
 if [ -n "$missing" ]; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $missing >/dev/null
-fi
-
-# --- Windows の日本語フォント名（MS UI Gothic 等）を IPA フォントへ ---
-if ! cmp -s "$here/scripts/fonts.conf" /etc/fonts/local.conf; then
-  cp "$here/scripts/fonts.conf" /etc/fonts/local.conf
-  fc-cache -f >/dev/null 2>&1 || true
 fi
 
 # --- Firebird ---
