@@ -234,116 +234,11 @@ namespace DORLENIA
 
         #region 薬歴リスト
         /// <summary>
-        /// CreateChozaiYakurekiList と同じ作りで、GetYakureki(isChozai = false) の薬歴を表示する
+        /// 薬歴（GetYakureki の isChozai = false）を CreateChozaiYakurekiList と同じ作りで表示する
         /// </summary>
         private void CreateYakurekiList()
         {
-            try
-            {
-                if (bGetYakurekiFlg == true)
-                {
-                    dataGridView2.Rows.Clear();
-                    ArrYakureki.Clear();
-                    ArrYouhou.Clear();
-                    ArrYakuCheck.Clear();
-                    string dtype1 = dateTimePicker1.Value.ToString("yyyy-MM-dd");
-                    string dtype2 = dateTimePicker2.Value.ToString("yyyy-MM-dd");
-                    switch (comboBox1.SelectedIndex)
-                    {
-                        case 0://本日
-                            dtype1 = System.DateTime.Now.ToString("yyyy-MM-dd");
-                            dtype2 = System.DateTime.Now.ToString("yyyy-MM-dd");
-                            break;
-                        case 1://今回（日付指定）
-                            dtype2 = dtype1;
-                            break;
-                        case 2://以前
-                            dtype1 = "1980-01-01";
-                            dtype2 = dateTimePicker1.Value.ToString("yyyy-MM-dd");
-                            break;
-                        case 3://すべて
-                            dtype2 = "9999-12-31";
-                            break;
-                        default:
-                            break;
-                    }
-                    SinryoData[] data = dbAccess.GetYakureki(CurrentPatientID, dtype1, dtype2, false);
-                    if (data == null)
-                    {
-                        frmLog.SetInfo("薬歴情報の取得に失敗しました。この患者の薬歴出力を中断します。");
-                        frmLog.SetInfo("詳細はログをご確認ください。");
-                        return;
-                    }
-                    string DenNo = "";
-                    string Srlmei = "";
-                    string Srymd = "";
-                    int lineCount = 0;
-                    for (int i = 0; i < data.Length; i++)
-                    {
-                        if (DenNo != data[i].DenpyoNo && i != 0)
-                        {//行追加
-                            dataGridView2.Rows.Add();
-                            int idx = dataGridView2.Rows.Count - 1;
-                            dataGridView2.Rows[idx].Cells[0].Value = true;
-                            dataGridView2.Rows[idx].Cells[1].Value = Srymd;
-                            dataGridView2.Rows[idx].Cells[2].Value = Srlmei;
-                            dataGridView2.Rows[idx].Cells[3].Value = DenNo;
-                            for (int j = ArrYouhou.Count; j < ArrYakureki.Count; j++)
-                                ArrYouhou.Add(null);
-                            Srymd = "";
-                            Srlmei = "";
-                            lineCount++;
-                        }
-                        DenNo = data[i].DenpyoNo;
-                        if (Srymd == "") Srymd = data[i].Sryymd;
-
-                        if (Srlmei != "")
-                            Srlmei = AddKaigyo(Srlmei);
-
-                        if (data[i].Suryo == "1" && data[i].Tanni == "")
-                        {
-                            if (data[i].Kaisu == "1")
-                                Srlmei += data[i].Srymei;
-                            else
-                                Srlmei += data[i].Srymei + " × " + data[i].Kaisu;
-                        }
-                        else if (data[i].Kaisu == "1")
-                            Srlmei += data[i].Srymei + " " + data[i].Suryo + data[i].Tanni;
-                        else
-                            Srlmei += data[i].Srymei + " " + data[i].Suryo + data[i].Tanni + " × " + data[i].Kaisu;
-
-                        if (data[i].Srycd.Substring(0, 1) != "6")
-                        {//内服薬 
-                            for (int j = ArrYouhou.Count; j < ArrYakureki.Count; j++)
-                                ArrYouhou.Add(data[i]);
-                        }
-                        else
-                        {//調剤薬
-                            ArrYakureki.Add(data[i]);
-                            ArrYakuCheck.Add(lineCount.ToString());
-                        }
-                    }
-                    if (Srlmei != "")
-                    {
-                        dataGridView2.Rows.Add();
-                        int idx = dataGridView2.Rows.Count - 1;
-                        dataGridView2.Rows[idx].Cells[0].Value = true;
-                        dataGridView2.Rows[idx].Cells[1].Value = Srymd;
-                        dataGridView2.Rows[idx].Cells[2].Value = Srlmei;
-                        dataGridView2.Rows[idx].Cells[3].Value = DenNo;
-                        for (int j = ArrYouhou.Count; j < ArrYakureki.Count; j++)
-                            ArrYouhou.Add(null);
-                    }
-
-                    bGetYakurekiFlg = false;
-                    CurYakurekiData = data;
-                }
-            }
-            catch (Exception ex)
-            {
-                WriteLog(1, "CreateYakurekiList エラー", ex.Message);
-                return;
-            }
+            CreateChozaiYakurekiList(false);
         }
         #endregion
 

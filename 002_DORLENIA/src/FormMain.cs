@@ -13,7 +13,7 @@ namespace DORLENIA
 	/// </summary>
 	public partial class FormMain : System.Windows.Forms.Form
 	{
-        private void CreateChozaiYakurekiList()
+        private void CreateChozaiYakurekiList(bool isChozai = true)
         {
             try
             {
@@ -52,7 +52,7 @@ namespace DORLENIA
                     }
                     // A null result means the query failed. The grid and lists are already
                     // cleared, so the tab stays empty.
-                    SinryoData[] data = dbAccess.GetYakureki(CurrentPatientID, dtype1, dtype2, true);
+                    SinryoData[] data = dbAccess.GetYakureki(CurrentPatientID, dtype1, dtype2, isChozai);
                     if (data == null)
                     {
                         frmLog.SetInfo("薬歴情報の取得に失敗しました。この患者の薬歴出力を中断します。");
