@@ -40,13 +40,7 @@ namespace DocCreate
 
         private SetDoc sd = new SetDoc();
 
-        private string _connectionString =
-                    "DataSource=localhost;" +
-                    "Database=" + Program.sConnectDB + ";" +
-                    "User=SYSDBA;" +
-                    "Password=masterkey;" +
-                    "Dialect=3;" +
-                    "Character Set=UTF8";
+        private string _connectionString = Program.sConnectionString;
 
         //本文（COMMENT1～7）の入力欄と見出し
         private TextBox[] txtComment;

@@ -11,7 +11,7 @@ namespace DocCreate
     public partial class Form17 : Form
     {
         private SetDoc sd = new SetDoc();
-        private string _connectionString = "DataSource=localhost;Database=" + Program.sConnectDB + ";User=SYSDBA;Password=masterkey;Dialect=3;Character Set=UTF8";
+        private string _connectionString = Program.sConnectionString;
         //HOSPITAL の列（textBox1～9 の順）
         private string[] sCols = { "HOSP_ID", "NAME", "NAME2", "POST", "ADRS1", "ADRS2", "TEL", "FAX", "DOCTOR_NAME" };
         //自院の行の ID（まだなければ 0）

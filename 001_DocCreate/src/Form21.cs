@@ -21,13 +21,7 @@ namespace DocCreate
         //フォーマット一覧（comboBox1 と同じ並び）
         private List<int> lstFormat = new List<int>();
 
-        private string _connectionString =
-                    "DataSource=localhost;" +
-                    "Database=" + Program.sConnectDB + ";" +
-                    "User=SYSDBA;" +
-                    "Password=masterkey;" +
-                    "Dialect=3;" +
-                    "Character Set=UTF8";
+        private string _connectionString = Program.sConnectionString;
 
         public Form21()
         {
@@ -43,18 +37,7 @@ namespace DocCreate
             comboBox3.SelectedIndex = (sd.appSettings.Taihi >= 0 && sd.appSettings.Taihi <= 3) ? sd.appSettings.Taihi : 0;
             try
             {
-                using (FbConnection conn = new FbConnection(_connectionString))
-                {
-                    conn.Open();
-                    FbDataAdapter da = new FbDataAdapter("SELECT FORMAT_ID, TITLE FROM KF_HEAD ORDER BY FORMAT_ID", conn);
-                    DataTable dt = new DataTable();
-                    da.Fill(dt);
-                    foreach (DataRow row in dt.Rows)
-                    {
-                        lstFormat.Add(Convert.ToInt32(row["FORMAT_ID"]));
-                        comboBox1.Items.Add(Convert.ToString(row["TITLE"]));
-                    }
-                }
+                Form40.LoadList("SELECT FORMAT_ID, TITLE FROM KF_HEAD ORDER BY FORMAT_ID", lstFormat, comboBox1.Items, _connectionString);
             }
             catch (Exception ex)
             {
@@ -130,27 +113,10 @@ namespace DocCreate
             int iNG = 0;
             try
             {
-                DataTable dtSub;
                 bool bHeader;
-                using (FbConnection conn = new FbConnection(_connectionString))
-                {
-                    conn.Open();
-                    FbCommand cmd = new FbCommand("SELECT ISHEADER FROM KF_HEAD WHERE FORMAT_ID = @FORMAT_ID", conn);
-                    cmd.Parameters.AddWithValue("@FORMAT_ID", sd.appSettings.KensaKind);
-                    bHeader = Convert.ToString(cmd.ExecuteScalar()) == "1";
-                    dtSub = Form40.LoadSub(conn, "KF_SUB", sd.appSettings.KensaKind);
-                }
+                DataTable dtSub = Form40.LoadFormat("KF_HEAD", "KF_SUB", sd.appSettings.KensaKind, out bHeader, _connectionString);
 
-                List<string> lstFile = new List<string>();
-                foreach (string f in Directory.GetFiles(textBox1.Text))
-                {
-                    string ext = Path.GetExtension(f).ToLower();
-                    if (ext == ".csv" || ext == ".txt")
-                    {
-                        lstFile.Add(f);
-                    }
-                }
-                lstFile.Sort();
+                List<string> lstFile = GetFiles(textBox1.Text, ".csv", ".txt");
 
                 foreach (string sFile in lstFile)
                 {
@@ -291,6 +257,23 @@ namespace DocCreate
         private static string Val(Dictionary<string, string> dic, string sName)
         {
             return dic.ContainsKey(sName) ? dic[sName] : "";
+        }
+
+        /// <summary>
+        /// 取込元フォルダのファイルのうち拡張子（小文字）が sExt のものを名前順に（Form37, Form45 も使う）
+        /// </summary>
+        internal static List<string> GetFiles(string sFolder, params string[] sExt)
+        {
+            List<string> lstFile = new List<string>();
+            foreach (string f in Directory.GetFiles(sFolder))
+            {
+                if (Array.IndexOf(sExt, Path.GetExtension(f).ToLower()) >= 0)
+                {
+                    lstFile.Add(f);
+                }
+            }
+            lstFile.Sort();
+            return lstFile;
         }
 
         /// <summary>

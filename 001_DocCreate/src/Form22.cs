@@ -10,7 +10,7 @@ namespace DocCreate
     /// </summary>
     public partial class Form22 : Form
     {
-        private string _connectionString = "DataSource=localhost;Database=" + Program.sConnectDB + ";User=SYSDBA;Password=masterkey;Dialect=3;Character Set=UTF8";
+        private string _connectionString = Program.sConnectionString;
 
         //選択中の定型文ID（0:新規）
         private int iSelID = 0;

@@ -9,7 +9,7 @@ namespace DocCreate
     /// </summary>
     public partial class Form24 : Form
     {
-        private string _connectionString = "DataSource=localhost;Database=" + Program.sConnectDB + ";User=SYSDBA;Password=masterkey;Dialect=3;Character Set=UTF8";
+        private string _connectionString = Program.sConnectionString;
 
         public int pLoginUserID = 0;    //ログインユーザーのID
 
@@ -37,10 +37,7 @@ namespace DocCreate
                     conn.Open();
 
                     //現在のパスワードの確認
-                    FbCommand cmd = new FbCommand("SELECT COUNT(*) FROM USERS WHERE ID = @ID AND PASSWORD = @PASSWORD", conn);
-                    cmd.Parameters.Add("@ID", FbDbType.Integer).Value = pLoginUserID;
-                    cmd.Parameters.Add("@PASSWORD", FbDbType.VarChar).Value = textBox1.Text;
-                    if (Convert.ToInt32(cmd.ExecuteScalar()) == 0)
+                    if (!CheckPassword(conn, pLoginUserID, textBox1.Text))
                     {
                         label4.Text = "現在のパスワードが違います";
                         textBox1.Text = "";
@@ -48,7 +45,7 @@ namespace DocCreate
                         return;
                     }
 
-                    cmd = new FbCommand("UPDATE USERS SET PASSWORD = @PASSWORD WHERE ID = @ID", conn);
+                    FbCommand cmd = new FbCommand("UPDATE USERS SET PASSWORD = @PASSWORD WHERE ID = @ID", conn);
                     cmd.Parameters.Add("@PASSWORD", FbDbType.VarChar).Value = textBox2.Text;
                     cmd.Parameters.Add("@ID", FbDbType.Integer).Value = pLoginUserID;
                     cmd.ExecuteNonQuery();
@@ -62,6 +59,17 @@ namespace DocCreate
                 ErrorLog.Write("パスワード変更エラー", ex);
                 label4.Text = "パスワードを変更できません：" + ex.Message;
             }
+        }
+
+        /// <summary>
+        /// ユーザー id のパスワードが sPassword か（Form34 も使う）
+        /// </summary>
+        internal static bool CheckPassword(FbConnection conn, int id, string sPassword)
+        {
+            FbCommand cmd = new FbCommand("SELECT COUNT(*) FROM USERS WHERE ID = @ID AND PASSWORD = @PASSWORD", conn);
+            cmd.Parameters.Add("@ID", FbDbType.Integer).Value = id;
+            cmd.Parameters.Add("@PASSWORD", FbDbType.VarChar).Value = sPassword;
+            return Convert.ToInt32(cmd.ExecuteScalar()) > 0;
         }
 
         /// <summary>

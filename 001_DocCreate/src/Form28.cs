@@ -19,13 +19,7 @@ namespace DocCreate
         //登録済みの検査項目（listBox2 と同じ並び）
         private DataTable dtKensa = new DataTable();
 
-        private string _connectionString =
-                    "DataSource=localhost;" +
-                    "Database=" + Program.sConnectDB + ";" +
-                    "User=SYSDBA;" +
-                    "Password=masterkey;" +
-                    "Dialect=3;" +
-                    "Character Set=UTF8";
+        private string _connectionString = Program.sConnectionString;
 
         public Form28()
         {
@@ -70,18 +64,7 @@ namespace DocCreate
             lstViewSet.Clear();
             try
             {
-                using (FbConnection conn = new FbConnection(_connectionString))
-                {
-                    conn.Open();
-                    FbDataAdapter da = new FbDataAdapter("SELECT ID, TITLE FROM VS_HEAD ORDER BY VIEW_ORDER, ID", conn);
-                    DataTable dt = new DataTable();
-                    da.Fill(dt);
-                    foreach (DataRow row in dt.Rows)
-                    {
-                        lstViewSet.Add(Convert.ToInt32(row["ID"]));
-                        listBox1.Items.Add(Convert.ToString(row["TITLE"]));
-                    }
-                }
+                Form40.LoadList("SELECT ID, TITLE FROM VS_HEAD ORDER BY VIEW_ORDER, ID", lstViewSet, listBox1.Items, _connectionString);
             }
             catch (Exception ex)
             {
@@ -249,15 +232,7 @@ namespace DocCreate
             }
             try
             {
-                using (FbConnection conn = new FbConnection(_connectionString))
-                {
-                    conn.Open();
-                    FbCommand cmd = new FbCommand("DELETE FROM VS_SUB WHERE ID = @ID", conn);
-                    cmd.Parameters.AddWithValue("@ID", iID);
-                    cmd.ExecuteNonQuery();
-                    cmd.CommandText = "DELETE FROM VS_HEAD WHERE ID = @ID";
-                    cmd.ExecuteNonQuery();
-                }
+                Form40.DeleteHead("VS_HEAD", "VS_SUB", "ID", iID, _connectionString);
                 button1_Click(sender, e);
                 ShowViewSet();
             }

@@ -9,7 +9,7 @@ namespace DocCreate
     /// </summary>
     public partial class Form34 : Form
     {
-        private string _connectionString = "DataSource=localhost;Database=" + Program.sConnectDB + ";User=SYSDBA;Password=masterkey;Dialect=3;Character Set=UTF8";
+        private string _connectionString = Program.sConnectionString;
 
         public int pLoginUserID = 0;    //ログインユーザーのID
         public bool pRtn = false;    //初期化したら true
@@ -30,10 +30,7 @@ namespace DocCreate
                 using (FbConnection conn = new FbConnection(_connectionString))
                 {
                     conn.Open();
-                    FbCommand cmd = new FbCommand("SELECT COUNT(*) FROM USERS WHERE ID = @ID AND PASSWORD = @PASSWORD", conn);
-                    cmd.Parameters.Add("@ID", FbDbType.Integer).Value = pLoginUserID;
-                    cmd.Parameters.Add("@PASSWORD", FbDbType.VarChar).Value = textBox1.Text;
-                    if (Convert.ToInt32(cmd.ExecuteScalar()) == 0)
+                    if (!Form24.CheckPassword(conn, pLoginUserID, textBox1.Text))
                     {
                         label3.Text = "パスワードが違います";
                         textBox1.Text = "";

@@ -12,7 +12,7 @@ namespace DocCreate
     /// </summary>
     public partial class Form35 : Form
     {
-        private string _connectionString = "DataSource=localhost;Database=" + Program.sConnectDB + ";User=SYSDBA;Password=masterkey;Dialect=3;Character Set=UTF8";
+        private string _connectionString = Program.sConnectionString;
 
         public Form35()
         {

@@ -19,13 +19,7 @@ namespace DocCreate
     {
         private SetDoc sd = new SetDoc();
 
-        private string _connectionString =
-                    "DataSource=localhost;" +
-                    "Database=" + Program.sConnectDB + ";" +
-                    "User=SYSDBA;" +
-                    "Password=masterkey;" +
-                    "Dialect=3;" +
-                    "Character Set=UTF8";
+        private string _connectionString = Program.sConnectionString;
 
         public Form37()
         {
@@ -85,15 +79,7 @@ namespace DocCreate
                 //名称と単位のマスタ（SI, IY, TO）
                 Dictionary<string, string[]>[] dicMaster = { LoadMaster("M_SINRYO", "''"), LoadMaster("M_IYAKUHIN", "UNIT"), LoadMaster("M_KIZAI", "UNIT") };
 
-                List<string> lstFile = new List<string>();
-                foreach (string f in Directory.GetFiles(textBox1.Text))
-                {
-                    if (Path.GetExtension(f).ToUpper() == ".UKE")
-                    {
-                        lstFile.Add(f);
-                    }
-                }
-                lstFile.Sort();
+                List<string> lstFile = Form21.GetFiles(textBox1.Text, ".uke");
 
                 foreach (string sFile in lstFile)
                 {

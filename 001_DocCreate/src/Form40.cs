@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
@@ -43,13 +44,7 @@ namespace DocCreate
         private int iFormatID = 0;
         private DataTable dtItem;
 
-        private string _connectionString =
-                    "DataSource=localhost;" +
-                    "Database=" + Program.sConnectDB + ";" +
-                    "User=SYSDBA;" +
-                    "Password=masterkey;" +
-                    "Dialect=3;" +
-                    "Character Set=UTF8";
+        private string _connectionString = Program.sConnectionString;
 
         public Form40()
         {
@@ -91,28 +86,7 @@ namespace DocCreate
         /// </summary>
         private void ShowFormat()
         {
-            listBox1.Items.Clear();
-            lstFormat.Clear();
-            try
-            {
-                using (FbConnection conn = new FbConnection(_connectionString))
-                {
-                    conn.Open();
-                    FbDataAdapter da = new FbDataAdapter("SELECT FORMAT_ID, TITLE FROM KF_HEAD ORDER BY FORMAT_ID", conn);
-                    DataTable dt = new DataTable();
-                    da.Fill(dt);
-                    foreach (DataRow row in dt.Rows)
-                    {
-                        lstFormat.Add(Convert.ToInt32(row["FORMAT_ID"]));
-                        listBox1.Items.Add(Convert.ToString(row["TITLE"]));
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                ErrorLog.Write("検査取込フォーマット取得エラー", ex);
-                MessageBox.Show("フォーマットを読み込めませんでした\r\n" + ex.Message);
-            }
+            ShowFormat(listBox1, lstFormat, "KF_HEAD", "検査取込", _connectionString);
         }
 
         /// <summary>
@@ -125,28 +99,7 @@ namespace DocCreate
                 return;
             }
             iFormatID = lstFormat[listBox1.SelectedIndex];
-            try
-            {
-                using (FbConnection conn = new FbConnection(_connectionString))
-                {
-                    conn.Open();
-                    FbDataAdapter da = new FbDataAdapter("SELECT TITLE, ISHEADER FROM KF_HEAD WHERE FORMAT_ID = @FORMAT_ID", conn);
-                    da.SelectCommand.Parameters.AddWithValue("@FORMAT_ID", iFormatID);
-                    DataTable dtHead = new DataTable();
-                    da.Fill(dtHead);
-                    if (dtHead.Rows.Count > 0)
-                    {
-                        textBox1.Text = Convert.ToString(dtHead.Rows[0]["TITLE"]);
-                        checkBox1.Checked = Convert.ToString(dtHead.Rows[0]["ISHEADER"]) == "1";
-                    }
-                    ShowItem(dtItem, LoadSub(conn, "KF_SUB", iFormatID));
-                }
-            }
-            catch (Exception ex)
-            {
-                ErrorLog.Write("検査取込フォーマット取得エラー", ex);
-                MessageBox.Show("フォーマットを読み込めませんでした\r\n" + ex.Message);
-            }
+            ShowFormat(iFormatID, textBox1, checkBox1, dtItem, "KF_HEAD", "KF_SUB", "検査取込", _connectionString);
         }
 
         /// <summary>
@@ -166,28 +119,10 @@ namespace DocCreate
         /// </summary>
         private void button2_Click(object sender, EventArgs e)
         {
-            if (textBox1.Text.Trim() == "")
+            if (SaveFormat(ref iFormatID, textBox1, checkBox1, dataGridView1, dtItem, "KF_HEAD", "KF_SUB", "検査取込", _connectionString))
             {
-                MessageBox.Show("フォーマット名を入力してください");
-                return;
-            }
-            dataGridView1.EndEdit();
-            string sErr = CheckItem(dtItem);
-            if (sErr != "")
-            {
-                MessageBox.Show(sErr);
-                return;
-            }
-            try
-            {
-                iFormatID = SaveFormat("KF_HEAD", "KF_SUB", iFormatID, textBox1.Text.Trim(), checkBox1.Checked, dtItem, _connectionString);
                 ShowFormat();
                 listBox1.SelectedIndex = lstFormat.IndexOf(iFormatID);
-            }
-            catch (Exception ex)
-            {
-                ErrorLog.Write("検査取込フォーマット保存エラー", ex);
-                MessageBox.Show("フォーマットを保存できませんでした\r\n" + ex.Message);
             }
         }
 
@@ -196,32 +131,10 @@ namespace DocCreate
         /// </summary>
         private void button3_Click(object sender, EventArgs e)
         {
-            if (iFormatID == 0)
+            if (DeleteFormat(iFormatID, textBox1.Text, "KF_HEAD", "KF_SUB", "検査取込", _connectionString))
             {
-                return;
-            }
-            if (MessageBox.Show("「" + textBox1.Text + "」を削除しますか？", "削除", MessageBoxButtons.YesNo) != DialogResult.Yes)
-            {
-                return;
-            }
-            try
-            {
-                using (FbConnection conn = new FbConnection(_connectionString))
-                {
-                    conn.Open();
-                    FbCommand cmd = new FbCommand("DELETE FROM KF_SUB WHERE FORMAT_ID = @FORMAT_ID", conn);
-                    cmd.Parameters.AddWithValue("@FORMAT_ID", iFormatID);
-                    cmd.ExecuteNonQuery();
-                    cmd.CommandText = "DELETE FROM KF_HEAD WHERE FORMAT_ID = @FORMAT_ID";
-                    cmd.ExecuteNonQuery();
-                }
                 button1_Click(sender, e);
                 ShowFormat();
-            }
-            catch (Exception ex)
-            {
-                ErrorLog.Write("検査取込フォーマット削除エラー", ex);
-                MessageBox.Show("フォーマットを削除できませんでした\r\n" + ex.Message);
             }
         }
 
@@ -231,6 +144,159 @@ namespace DocCreate
         }
 
         #region フォーマット（KF/AF 共通。Form44, Form21, Form45 も使う）
+
+        /// <summary>
+        /// 一覧の読込：sSql の1列目（ID）を lst に、2列目（名前）を items に同じ並びで足す（Form28 も使う）
+        /// </summary>
+        internal static void LoadList(string sSql, List<int> lst, IList items, string sConnect)
+        {
+            using (FbConnection conn = new FbConnection(sConnect))
+            {
+                conn.Open();
+                FbDataAdapter da = new FbDataAdapter(sSql, conn);
+                DataTable dt = new DataTable();
+                da.Fill(dt);
+                foreach (DataRow row in dt.Rows)
+                {
+                    lst.Add(Convert.ToInt32(row[0]));
+                    items.Add(Convert.ToString(row[1]));
+                }
+            }
+        }
+
+        /// <summary>
+        /// フォーマット一覧（sHead）を listBox に表示する。sName はログの名前（検査取込、頭書き取込）
+        /// </summary>
+        internal static void ShowFormat(ListBox listBox1, List<int> lstFormat, string sHead, string sName, string sConnect)
+        {
+            listBox1.Items.Clear();
+            lstFormat.Clear();
+            try
+            {
+                LoadList("SELECT FORMAT_ID, TITLE FROM " + sHead + " ORDER BY FORMAT_ID", lstFormat, listBox1.Items, sConnect);
+            }
+            catch (Exception ex)
+            {
+                ErrorLog.Write(sName + "フォーマット取得エラー", ex);
+                MessageBox.Show("フォーマットを読み込めませんでした\r\n" + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// フォーマット id の見出し（名前、1行目は見出し）と項目を表示する
+        /// </summary>
+        internal static void ShowFormat(int id, TextBox textBox1, CheckBox checkBox1, DataTable dtItem, string sHead, string sSub, string sName, string sConnect)
+        {
+            try
+            {
+                using (FbConnection conn = new FbConnection(sConnect))
+                {
+                    conn.Open();
+                    FbDataAdapter da = new FbDataAdapter("SELECT TITLE, ISHEADER FROM " + sHead + " WHERE FORMAT_ID = @FORMAT_ID", conn);
+                    da.SelectCommand.Parameters.AddWithValue("@FORMAT_ID", id);
+                    DataTable dtHead = new DataTable();
+                    da.Fill(dtHead);
+                    if (dtHead.Rows.Count > 0)
+                    {
+                        textBox1.Text = Convert.ToString(dtHead.Rows[0]["TITLE"]);
+                        checkBox1.Checked = Convert.ToString(dtHead.Rows[0]["ISHEADER"]) == "1";
+                    }
+                    ShowItem(dtItem, LoadSub(conn, sSub, id));
+                }
+            }
+            catch (Exception ex)
+            {
+                ErrorLog.Write(sName + "フォーマット取得エラー", ex);
+                MessageBox.Show("フォーマットを読み込めませんでした\r\n" + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 保存ボタン：入力を確かめて保存し、保存した FORMAT_ID を id に入れる。保存したら true
+        /// </summary>
+        internal static bool SaveFormat(ref int id, TextBox textBox1, CheckBox checkBox1, DataGridView dgv, DataTable dtItem, string sHead, string sSub, string sName, string sConnect)
+        {
+            if (textBox1.Text.Trim() == "")
+            {
+                MessageBox.Show("フォーマット名を入力してください");
+                return false;
+            }
+            dgv.EndEdit();
+            string sErr = CheckItem(dtItem);
+            if (sErr != "")
+            {
+                MessageBox.Show(sErr);
+                return false;
+            }
+            try
+            {
+                id = SaveFormat(sHead, sSub, id, textBox1.Text.Trim(), checkBox1.Checked, dtItem, sConnect);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                ErrorLog.Write(sName + "フォーマット保存エラー", ex);
+                MessageBox.Show("フォーマットを保存できませんでした\r\n" + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 削除ボタン：確かめてフォーマット id（名前 sTitle）を消す。消したら true
+        /// </summary>
+        internal static bool DeleteFormat(int id, string sTitle, string sHead, string sSub, string sName, string sConnect)
+        {
+            if (id == 0)
+            {
+                return false;
+            }
+            if (MessageBox.Show("「" + sTitle + "」を削除しますか？", "削除", MessageBoxButtons.YesNo) != DialogResult.Yes)
+            {
+                return false;
+            }
+            try
+            {
+                DeleteHead(sHead, sSub, "FORMAT_ID", id, sConnect);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                ErrorLog.Write(sName + "フォーマット削除エラー", ex);
+                MessageBox.Show("フォーマットを削除できませんでした\r\n" + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 見出し（sHead）と項目（sSub）のキー sKey が id の行を消す（Form28 も使う）
+        /// </summary>
+        internal static void DeleteHead(string sHead, string sSub, string sKey, int id, string sConnect)
+        {
+            using (FbConnection conn = new FbConnection(sConnect))
+            {
+                conn.Open();
+                FbCommand cmd = new FbCommand("DELETE FROM " + sSub + " WHERE " + sKey + " = @" + sKey, conn);
+                cmd.Parameters.AddWithValue("@" + sKey, id);
+                cmd.ExecuteNonQuery();
+                cmd.CommandText = "DELETE FROM " + sHead + " WHERE " + sKey + " = @" + sKey;
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>
+        /// 取込に使うフォーマット id の項目（sSub）を読む。bHeader：1行目は見出し
+        /// </summary>
+        internal static DataTable LoadFormat(string sHead, string sSub, int id, out bool bHeader, string sConnect)
+        {
+            using (FbConnection conn = new FbConnection(sConnect))
+            {
+                conn.Open();
+                FbCommand cmd = new FbCommand("SELECT ISHEADER FROM " + sHead + " WHERE FORMAT_ID = @FORMAT_ID", conn);
+                cmd.Parameters.AddWithValue("@FORMAT_ID", id);
+                bHeader = Convert.ToString(cmd.ExecuteScalar()) == "1";
+                return LoadSub(conn, sSub, id);
+            }
+        }
 
         /// <summary>
         /// 項目の編集用テーブル（1行1項目）

@@ -33,13 +33,7 @@ namespace DocCreate
         private int iFormatID = 0;
         private DataTable dtItem;
 
-        private string _connectionString =
-                    "DataSource=localhost;" +
-                    "Database=" + Program.sConnectDB + ";" +
-                    "User=SYSDBA;" +
-                    "Password=masterkey;" +
-                    "Dialect=3;" +
-                    "Character Set=UTF8";
+        private string _connectionString = Program.sConnectionString;
 
         public Form44()
         {
@@ -81,28 +75,7 @@ namespace DocCreate
         /// </summary>
         private void ShowFormat()
         {
-            listBox1.Items.Clear();
-            lstFormat.Clear();
-            try
-            {
-                using (FbConnection conn = new FbConnection(_connectionString))
-                {
-                    conn.Open();
-                    FbDataAdapter da = new FbDataAdapter("SELECT FORMAT_ID, TITLE FROM AF_HEAD ORDER BY FORMAT_ID", conn);
-                    DataTable dt = new DataTable();
-                    da.Fill(dt);
-                    foreach (DataRow row in dt.Rows)
-                    {
-                        lstFormat.Add(Convert.ToInt32(row["FORMAT_ID"]));
-                        listBox1.Items.Add(Convert.ToString(row["TITLE"]));
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                ErrorLog.Write("頭書き取込フォーマット取得エラー", ex);
-                MessageBox.Show("フォーマットを読み込めませんでした\r\n" + ex.Message);
-            }
+            Form40.ShowFormat(listBox1, lstFormat, "AF_HEAD", "頭書き取込", _connectionString);
         }
 
         /// <summary>
@@ -115,28 +88,7 @@ namespace DocCreate
                 return;
             }
             iFormatID = lstFormat[listBox1.SelectedIndex];
-            try
-            {
-                using (FbConnection conn = new FbConnection(_connectionString))
-                {
-                    conn.Open();
-                    FbDataAdapter da = new FbDataAdapter("SELECT TITLE, ISHEADER FROM AF_HEAD WHERE FORMAT_ID = @FORMAT_ID", conn);
-                    da.SelectCommand.Parameters.AddWithValue("@FORMAT_ID", iFormatID);
-                    DataTable dtHead = new DataTable();
-                    da.Fill(dtHead);
-                    if (dtHead.Rows.Count > 0)
-                    {
-                        textBox1.Text = Convert.ToString(dtHead.Rows[0]["TITLE"]);
-                        checkBox1.Checked = Convert.ToString(dtHead.Rows[0]["ISHEADER"]) == "1";
-                    }
-                    Form40.ShowItem(dtItem, Form40.LoadSub(conn, "AF_SUB", iFormatID));
-                }
-            }
-            catch (Exception ex)
-            {
-                ErrorLog.Write("頭書き取込フォーマット取得エラー", ex);
-                MessageBox.Show("フォーマットを読み込めませんでした\r\n" + ex.Message);
-            }
+            Form40.ShowFormat(iFormatID, textBox1, checkBox1, dtItem, "AF_HEAD", "AF_SUB", "頭書き取込", _connectionString);
         }
 
         /// <summary>
@@ -156,28 +108,10 @@ namespace DocCreate
         /// </summary>
         private void button2_Click(object sender, EventArgs e)
         {
-            if (textBox1.Text.Trim() == "")
+            if (Form40.SaveFormat(ref iFormatID, textBox1, checkBox1, dataGridView1, dtItem, "AF_HEAD", "AF_SUB", "頭書き取込", _connectionString))
             {
-                MessageBox.Show("フォーマット名を入力してください");
-                return;
-            }
-            dataGridView1.EndEdit();
-            string sErr = Form40.CheckItem(dtItem);
-            if (sErr != "")
-            {
-                MessageBox.Show(sErr);
-                return;
-            }
-            try
-            {
-                iFormatID = Form40.SaveFormat("AF_HEAD", "AF_SUB", iFormatID, textBox1.Text.Trim(), checkBox1.Checked, dtItem, _connectionString);
                 ShowFormat();
                 listBox1.SelectedIndex = lstFormat.IndexOf(iFormatID);
-            }
-            catch (Exception ex)
-            {
-                ErrorLog.Write("頭書き取込フォーマット保存エラー", ex);
-                MessageBox.Show("フォーマットを保存できませんでした\r\n" + ex.Message);
             }
         }
 
@@ -186,32 +120,10 @@ namespace DocCreate
         /// </summary>
         private void button3_Click(object sender, EventArgs e)
         {
-            if (iFormatID == 0)
+            if (Form40.DeleteFormat(iFormatID, textBox1.Text, "AF_HEAD", "AF_SUB", "頭書き取込", _connectionString))
             {
-                return;
-            }
-            if (MessageBox.Show("「" + textBox1.Text + "」を削除しますか？", "削除", MessageBoxButtons.YesNo) != DialogResult.Yes)
-            {
-                return;
-            }
-            try
-            {
-                using (FbConnection conn = new FbConnection(_connectionString))
-                {
-                    conn.Open();
-                    FbCommand cmd = new FbCommand("DELETE FROM AF_SUB WHERE FORMAT_ID = @FORMAT_ID", conn);
-                    cmd.Parameters.AddWithValue("@FORMAT_ID", iFormatID);
-                    cmd.ExecuteNonQuery();
-                    cmd.CommandText = "DELETE FROM AF_HEAD WHERE FORMAT_ID = @FORMAT_ID";
-                    cmd.ExecuteNonQuery();
-                }
                 button1_Click(sender, e);
                 ShowFormat();
-            }
-            catch (Exception ex)
-            {
-                ErrorLog.Write("頭書き取込フォーマット削除エラー", ex);
-                MessageBox.Show("フォーマットを削除できませんでした\r\n" + ex.Message);
             }
         }
 

@@ -25,13 +25,7 @@ namespace DocCreate
         private static readonly string[] sPatient = { "NAME", "NAME_KANA", "BIRTH", "SEX" };
         private static readonly string[] sPatientSub = { "HOME_POST", "HOME_ADRS1", "HOME_ADRS2", "HOME_TEL1" };
 
-        private string _connectionString =
-                    "DataSource=localhost;" +
-                    "Database=" + Program.sConnectDB + ";" +
-                    "User=SYSDBA;" +
-                    "Password=masterkey;" +
-                    "Dialect=3;" +
-                    "Character Set=UTF8";
+        private string _connectionString = Program.sConnectionString;
 
         public Form45()
         {
@@ -46,18 +40,7 @@ namespace DocCreate
             comboBox3.SelectedIndex = (sd.appSettings.AtamaTaihi >= 0 && sd.appSettings.AtamaTaihi <= 3) ? sd.appSettings.AtamaTaihi : 0;
             try
             {
-                using (FbConnection conn = new FbConnection(_connectionString))
-                {
-                    conn.Open();
-                    FbDataAdapter da = new FbDataAdapter("SELECT FORMAT_ID, TITLE FROM AF_HEAD ORDER BY FORMAT_ID", conn);
-                    DataTable dt = new DataTable();
-                    da.Fill(dt);
-                    foreach (DataRow row in dt.Rows)
-                    {
-                        lstFormat.Add(Convert.ToInt32(row["FORMAT_ID"]));
-                        comboBox1.Items.Add(Convert.ToString(row["TITLE"]));
-                    }
-                }
+                Form40.LoadList("SELECT FORMAT_ID, TITLE FROM AF_HEAD ORDER BY FORMAT_ID", lstFormat, comboBox1.Items, _connectionString);
             }
             catch (Exception ex)
             {
@@ -111,27 +94,10 @@ namespace DocCreate
             int iNG = 0;
             try
             {
-                DataTable dtSub;
                 bool bHeader;
-                using (FbConnection conn = new FbConnection(_connectionString))
-                {
-                    conn.Open();
-                    FbCommand cmd = new FbCommand("SELECT ISHEADER FROM AF_HEAD WHERE FORMAT_ID = @FORMAT_ID", conn);
-                    cmd.Parameters.AddWithValue("@FORMAT_ID", sd.appSettings.AtamaKind);
-                    bHeader = Convert.ToString(cmd.ExecuteScalar()) == "1";
-                    dtSub = Form40.LoadSub(conn, "AF_SUB", sd.appSettings.AtamaKind);
-                }
+                DataTable dtSub = Form40.LoadFormat("AF_HEAD", "AF_SUB", sd.appSettings.AtamaKind, out bHeader, _connectionString);
 
-                List<string> lstFile = new List<string>();
-                foreach (string f in Directory.GetFiles(textBox1.Text))
-                {
-                    string ext = Path.GetExtension(f).ToLower();
-                    if (ext == ".csv" || ext == ".txt")
-                    {
-                        lstFile.Add(f);
-                    }
-                }
-                lstFile.Sort();
+                List<string> lstFile = Form21.GetFiles(textBox1.Text, ".csv", ".txt");
 
                 foreach (string sFile in lstFile)
                 {

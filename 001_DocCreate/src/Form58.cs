@@ -13,7 +13,7 @@ namespace DocCreate
     public partial class Form58 : Form
     {
         private SetDoc sd = new SetDoc();
-        private string _connectionString = "DataSource=localhost;Database=" + Program.sConnectDB + ";User=SYSDBA;Password=masterkey;Dialect=3;Character Set=UTF8";
+        private string _connectionString = Program.sConnectionString;
 
         //LABEL_SETTING の数値の列（numericUpDown1～11 の順）。ROW は予約語なので SQL では "ROW"
         private string[] sNumCols = { "COL", "ROW", "MARGIN_T", "MARGIN_L", "SIZE_W", "SIZE_H", "INT_W", "INT_H", "START_T", "START_L", "FONT_SIZE" };

@@ -19,19 +19,6 @@ namespace DocCreate
         internal static readonly string[] sCols = { "CD, NAME, ICD10_1, ICD10_2", "CD, NAME", "CD, NAME", "CD, NAME, UNIT", "CD, NAME, UNIT" };
         internal static readonly string[] sName = { "病名", "修飾語", "診療行為", "医薬品", "特定器材" };
 
-        private static string _connectionString
-        {
-            get
-            {
-                return "DataSource=localhost;" +
-                    "Database=" + Program.sConnectDB + ";" +
-                    "User=SYSDBA;" +
-                    "Password=masterkey;" +
-                    "Dialect=3;" +
-                    "Character Set=UTF8";
-            }
-        }
-
         public Form9()
         {
             InitializeComponent();
@@ -103,7 +90,7 @@ namespace DocCreate
         {
             int n = 0;
             string[] cols = sCols[i].Split(',');
-            using (FbConnection conn = new FbConnection(_connectionString))
+            using (FbConnection conn = new FbConnection(Program.sConnectionString))
             {
                 conn.Open();
                 FbTransaction tran = conn.BeginTransaction();

@@ -12,6 +12,8 @@ namespace DocCreate
         public static string sDataDir = Path.GetFullPath(Path.Combine(Application.StartupPath, "..", "QUARIVO_DATA")) + Path.DirectorySeparatorChar;
         /// <summary>DBファイル（Firebirdサーバーが開くのでOSのパスで持つ）</summary>
         public static string sConnectDB = Path.Combine(sDataDir, "db", "DCRDB.FDB");
+        /// <summary>DCRDB への接続文字列（フォームが共通で使う）</summary>
+        public static string sConnectionString = "DataSource=localhost;Database=" + sConnectDB + ";User=SYSDBA;Password=masterkey;Dialect=3;Character Set=UTF8";
         /// <summary>他のプログラムから起動されたときの処理（syokai, sindan, tankai, jikeiretsu）</summary>
         public static string sCoopProcess = "";
         /// <summary>他のプログラムから起動されたときの患者番号</summary>
@@ -106,13 +108,11 @@ namespace DocCreate
         /// </summary>
         public static void CreateDB()
         {
-            string sConnect = "DataSource=localhost;Database=" + sConnectDB + ";User=SYSDBA;Password=masterkey;Dialect=3;Character Set=UTF8";
-
-            FbConnection.CreateDatabase(sConnect, 16384, true, false);
+            FbConnection.CreateDatabase(sConnectionString, 16384, true, false);
 
             FbScript script = new FbScript(File.ReadAllText(Path.Combine(Application.StartupPath, "DCRDB.sql")));
             script.Parse();
-            using (FbConnection conn = new FbConnection(sConnect))
+            using (FbConnection conn = new FbConnection(sConnectionString))
             {
                 conn.Open();
                 FbBatchExecution fbe = new FbBatchExecution(conn);
