@@ -163,6 +163,7 @@ namespace Suite.Tests
                                                              read.PatientListCol5d, read.PatientListCol6d, read.PatientListCol7d, read.PatientListCol8d });
             Assert.True(Ctl<bool>(f1, "bBold"));
             Assert.Equal(1, Ctl<int>(f1, "iBirthType"));
+            Assert.False(Ctl<DataGridView>(f1, "dataGridView1").Columns[6].Visible);
             f1.Dispose();
 
             // 次に開く一覧（Form1 の起動時）は列の表示もそのまま使う

@@ -208,6 +208,8 @@ namespace DocCreate
                 {
                     dataGridView1.Columns[sd.appSettings.PatientListCol8d].DisplayIndex = 8;
                 }
+                //列の表示
+                SetListVisible();
                 //奇数行の色つけ
                 if (!sd.appSettings.ViewAlter)
                 {

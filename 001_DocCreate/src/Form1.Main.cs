@@ -57,6 +57,8 @@ namespace DocCreate
             dataGridView1.DataSource = data_table;
 
             BoldFont = new Font(dataGridView1.Font, FontStyle.Bold);
+            //選択行の太字：Mono では行の書式を変えても描き直さないので、選択が変わったら描く前に Paint と同じ処理をする
+            dataGridView1.SelectionChanged += delegate { dataGridView1_Paint(dataGridView1, null); };
 
             //画面の位置と大きさ
             if (sd.appSettings.w > 0 && sd.appSettings.h > 0)
@@ -121,12 +123,7 @@ namespace DocCreate
             }
 
             //列の表示
-            bool[] bVisible = { sd.appSettings.PatientListCol1v, sd.appSettings.PatientListCol2v, sd.appSettings.PatientListCol3v, sd.appSettings.PatientListCol4v,
-                                sd.appSettings.PatientListCol5v, sd.appSettings.PatientListCol6v, sd.appSettings.PatientListCol7v, sd.appSettings.PatientListCol8v };
-            for (int i = 0; i < bVisible.Length; i++)
-            {
-                dataGridView1.Columns[i + 1].Visible = bVisible[i];
-            }
+            SetListVisible();
 
             //奇数行の色つけ
             if (!sd.appSettings.ViewAlter)
@@ -161,6 +158,19 @@ namespace DocCreate
 
             //生年月日の表示
             iBirthType = sd.appSettings.BirthType;
+        }
+
+        /// <summary>
+        /// 患者一覧の列の表示・非表示を設定ファイルから適用する（起動時と患者一覧編集の後）
+        /// </summary>
+        private void SetListVisible()
+        {
+            bool[] bVisible = { sd.appSettings.PatientListCol1v, sd.appSettings.PatientListCol2v, sd.appSettings.PatientListCol3v, sd.appSettings.PatientListCol4v,
+                                sd.appSettings.PatientListCol5v, sd.appSettings.PatientListCol6v, sd.appSettings.PatientListCol7v, sd.appSettings.PatientListCol8v };
+            for (int i = 0; i < bVisible.Length; i++)
+            {
+                dataGridView1.Columns[i + 1].Visible = bVisible[i];
+            }
         }
 
         /// <summary>
