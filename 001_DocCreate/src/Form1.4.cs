@@ -235,18 +235,38 @@ namespace DocCreate
         {
             //ログインチェック
             this.Visible = false;
+            if (!LoginCheck())
+            {
+                this.Close();
+                return;
+            }
+
+            //リスト初期化
+            InitDataView();
+
+            this.Visible = true;
+
+        }
+
+        /// <summary>
+        /// ログイン（Form6）。キャンセルされたら false
+        /// </summary>
+        /// <returns></returns>
+        public bool LoginCheck()
+        {
             Form6 form6 = new Form6();
 
             DialogResult ret = form6.ShowDialog();
 
             if (ret != DialogResult.OK)
             {
-                this.Close();
-                return;
+                return false;
             }
 
             pLoginUser = form6.pLoginUser;
             pLoginUserID = form6.pLoginUserID;
+            pLoginUserName = form6.pLoginUserName;
+            pLoginUserRenkei = form6.pLoginUserRenkei;
             pLoginUserRoll = form6.pLoginUserRoll;
             pLoginUserBackup = form6.pLoginUserBackup;
 
@@ -277,11 +297,7 @@ namespace DocCreate
                 バックアップ設定BToolStripMenuItem.Visible = false;
             }
 
-            //リスト初期化
-            InitDataView();
-
-            this.Visible = true;
-
+            return true;
         }
 
         /// <summary>

@@ -172,6 +172,16 @@ namespace DocCreate
             // Settings are re-read and applied only when the dialog returns OK.
             if (ret == System.Windows.Forms.DialogResult.OK)
             {
+                ApplyListSetting();
+            }
+        }
+
+        /// <summary>
+        /// 患者一覧の並び・表示・色・太字・生年月日の表示を設定ファイルから適用する（起動時と患者一覧編集の後）
+        /// </summary>
+        private void ApplyListSetting()
+        {
+            {
                 //iniファイルの再読み込み
                 sd.ReLoad();
                 // Each setting names the column to put at display slot 1 to 8; a value of 0 or

@@ -111,53 +111,8 @@ namespace DocCreate
                 }
             }
 
-            //列の並び
-            int[] iDisp = { sd.appSettings.PatientListCol1d, sd.appSettings.PatientListCol2d, sd.appSettings.PatientListCol3d, sd.appSettings.PatientListCol4d,
-                            sd.appSettings.PatientListCol5d, sd.appSettings.PatientListCol6d, sd.appSettings.PatientListCol7d, sd.appSettings.PatientListCol8d };
-            for (int i = 0; i < iDisp.Length; i++)
-            {
-                if (iDisp[i] > 0)
-                {
-                    dataGridView1.Columns[iDisp[i]].DisplayIndex = i + 1;
-                }
-            }
-
-            //列の表示
-            SetListVisible();
-
-            //奇数行の色つけ
-            if (!sd.appSettings.ViewAlter)
-            {
-                dataGridView1.AlternatingRowsDefaultCellStyle = new DataGridViewCellStyle();
-            }
-            else
-            {
-                dataGridView1.AlternatingRowsDefaultCellStyle = dataGridView2.AlternatingRowsDefaultCellStyle;
-                dataGridView1.AlternatingRowsDefaultCellStyle.BackColor = Color.FromArgb(sd.appSettings.AlterColorR, sd.appSettings.AlterColorG, sd.appSettings.AlterColorB);
-            }
-            //選択行の色
-            if (sd.appSettings.SelRowColorR >= 0 && sd.appSettings.SelRowColorG >= 0 && sd.appSettings.SelRowColorB >= 0)
-            {
-                dataGridView1.RowsDefaultCellStyle.SelectionBackColor = Color.FromArgb(sd.appSettings.SelRowColorR, sd.appSettings.SelRowColorG, sd.appSettings.SelRowColorB);
-                if (sd.appSettings.ViewAlter)
-                {
-                    dataGridView1.AlternatingRowsDefaultCellStyle.SelectionBackColor = Color.FromArgb(sd.appSettings.SelRowColorR, sd.appSettings.SelRowColorG, sd.appSettings.SelRowColorB);
-                }
-            }
-            //選択行の文字色
-            if (sd.appSettings.SelRowBlack)
-            {
-                dataGridView1.RowsDefaultCellStyle.SelectionForeColor = Color.Black;
-            }
-            else
-            {
-                dataGridView1.RowsDefaultCellStyle.SelectionForeColor = Color.White;
-            }
-            //選択行の太文字
-            bBold = sd.appSettings.SelRowBold;
-
-            //生年月日の表示
-            iBirthType = sd.appSettings.BirthType;
+            //並び・表示・色・太字・生年月日（患者一覧編集の後と同じ）
+            ApplyListSetting();
         }
 
         /// <summary>
@@ -171,58 +126,6 @@ namespace DocCreate
             {
                 dataGridView1.Columns[i + 1].Visible = bVisible[i];
             }
-        }
-
-        /// <summary>
-        /// ログイン（Form6）。キャンセルされたら false
-        /// </summary>
-        /// <returns></returns>
-        public bool LoginCheck()
-        {
-            Form6 form6 = new Form6();
-
-            DialogResult ret = form6.ShowDialog();
-
-            if (ret != DialogResult.OK)
-            {
-                return false;
-            }
-
-            pLoginUser = form6.pLoginUser;
-            pLoginUserID = form6.pLoginUserID;
-            pLoginUserName = form6.pLoginUserName;
-            pLoginUserRenkei = form6.pLoginUserRenkei;
-            pLoginUserRoll = form6.pLoginUserRoll;
-            pLoginUserBackup = form6.pLoginUserBackup;
-
-            this.Text = "QUARIVO(メインメニュー)  [ログイン：" + pLoginUser + "]";
-
-            //管理者メニューの表示・非表示
-            if (pLoginUserRoll == "0")
-            {
-                パスワード変更ToolStripMenuItem.Visible = false;
-                ユーザー管理ToolStripMenuItem.Visible = true;
-                toolStripMenuItem3.Visible = true;
-                dB初期化IToolStripMenuItem.Visible = true;
-            }
-            else
-            {
-                パスワード変更ToolStripMenuItem.Visible = true;
-                ユーザー管理ToolStripMenuItem.Visible = false;
-                toolStripMenuItem3.Visible = false;
-                dB初期化IToolStripMenuItem.Visible = false;
-            }
-            //バックアップメニューの表示・非表示
-            if (pLoginUserBackup == "1")
-            {
-                バックアップ設定BToolStripMenuItem.Visible = true;
-            }
-            else
-            {
-                バックアップ設定BToolStripMenuItem.Visible = false;
-            }
-
-            return true;
         }
 
         /// <summary>
