@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Windows.Forms;
 
 namespace DORLENIA
@@ -6,9 +7,9 @@ namespace DORLENIA
 	/// <summary>
 	/// 薬剤マスタ（yakuzai.dat）の表示とCSVからの取込
 	/// 取込はYakuzaiMasterのCreateYakuzaiListFile（新規作成）／CreateYakuzaiListFileOW（追加・上書き）で行う。
-	/// yakuzai.datのバックアップとキャンセル時の復帰は呼出し元（FormMain）が行う。
+	/// 画面と取込の手順はFormMaster。yakuzai.datのバックアップとキャンセル時の復帰は呼出し元（FormMain）が行う。
 	/// </summary>
-	public class FormYakuzai : System.Windows.Forms.Form
+	public class FormYakuzai : FormMaster
 	{
 		/// <summary>
 		/// 薬剤マスタ
@@ -26,457 +27,99 @@ namespace DORLENIA
 		/// </summary>
 		private void FormYakuzai_Load(object sender, EventArgs e)
 		{
-			try {
-				ym.CreateYakuzaiList();
-				ShowList();
-			}
-
-			catch(Exception ex) {
-				MessageBox.Show("薬剤マスタの読み込みに失敗しました。\r\n" + ex.Message, this.Text);
-			}
+			ReadMaster();
 		}
 
-		/// <summary>
-		/// マスタの内容を一覧に表示
-		/// </summary>
-		private void ShowList()
+		protected override void CreateMasterList()
 		{
-			listView1.BeginUpdate();
-			listView1.Items.Clear();
-			for (int i = 0; i < ym.list.Count; i++)
-			{
-				YakuzaiData ydata = (YakuzaiData)ym.list[i];
-				ListViewItem item = new ListViewItem(ydata.Name);
-				item.SubItems.Add(ydata.Code);
-				item.SubItems.Add(ydata.HOTcode);
-				listView1.Items.Add(item);
-			}
-			listView1.EndUpdate();
-			label1.Text = "件数：" + ym.list.Count.ToString();
+			ym.CreateYakuzaiList();
 		}
 
-		/// <summary>
-		/// 「参照」ボタン　取込むCSVファイルを選ぶ
-		/// </summary>
-		private void button1_Click(object sender, EventArgs e)
+		protected override ArrayList GetMasterList()
 		{
-			OpenFileDialog ofd = new OpenFileDialog();
-			ofd.Filter = "CSVファイル(*.csv;*.txt)|*.csv;*.txt|すべてのファイル(*.*)|*.*";
-			if (ofd.ShowDialog() == DialogResult.OK)
-			{
-				textBox1.Text = ofd.FileName;
-			}
-			ofd.Dispose();
+			return ym.list;
 		}
 
-		/// <summary>
-		/// 「取込」ボタン　CSVファイルをyakuzai.datに取込む（列番号は1から）
-		/// </summary>
-		private void button2_Click(object sender, EventArgs e)
+		protected override ListViewItem CreateListItem(object data)
 		{
-			try {
-				if (System.IO.File.Exists(textBox1.Text) == false)
-				{
-					MessageBox.Show("取込むファイルが見つかりません。", this.Text);
-					return;
-				}
-				if (radioButton1.Checked)
-				{
-					//新規作成（今のマスタを置き換える）
-					ym.CreateYakuzaiListFile(textBox1.Text,
-						checkBox1.Checked, (int)numericUpDown1.Value - 1,
-						checkBox2.Checked, (int)numericUpDown2.Value - 1,
-						checkBox3.Checked, (int)numericUpDown3.Value - 1,
-						checkBox4.Checked);
-				}
-				else
-				{
-					//今のマスタに追加・上書き
-					ym.CreateYakuzaiListFileOW(textBox1.Text,
-						checkBox1.Checked, (int)numericUpDown1.Value - 1,
-						checkBox2.Checked, (int)numericUpDown2.Value - 1,
-						checkBox3.Checked, (int)numericUpDown3.Value - 1,
-						checkBox4.Checked, checkBox5.Checked, checkBox6.Checked);
-				}
-				//書き出したyakuzai.datを読み直して表示
-				ym.CreateYakuzaiList();
-				ShowList();
-			}
-
-			catch(Exception ex) {
-				MessageBox.Show("薬剤マスタの取込に失敗しました。\r\n" + ex.Message, this.Text);
-			}
+			YakuzaiData ydata = (YakuzaiData)data;
+			ListViewItem item = new ListViewItem(ydata.Name);
+			item.SubItems.Add(ydata.Code);
+			item.SubItems.Add(ydata.HOTcode);
+			return item;
 		}
 
-		/// <summary>
-		/// 追加・上書きの時だけ照合方法を選べる
-		/// </summary>
-		private void radioButton2_CheckedChanged(object sender, EventArgs e)
+		protected override void CreateMasterListFile()
 		{
-			checkBox5.Enabled = radioButton2.Checked;
-			checkBox6.Enabled = radioButton2.Checked;
+			ym.CreateYakuzaiListFile(textBox1.Text,
+				checkBox1.Checked, (int)numericUpDown1.Value - 1,
+				checkBox2.Checked, (int)numericUpDown2.Value - 1,
+				checkBox3.Checked, (int)numericUpDown3.Value - 1,
+				checkBox4.Checked);
 		}
 
-		/// <summary>
-		/// 「OK」ボタン
-		/// </summary>
-		private void buttonOK_Click(object sender, EventArgs e)
+		protected override void CreateMasterListFileOW()
 		{
-			this.DialogResult = DialogResult.OK;
-			this.Close();
-		}
-
-		/// <summary>
-		/// 「キャンセル」ボタン（yakuzai.datは呼出し元が元に戻す）
-		/// </summary>
-		private void buttonCancel_Click(object sender, EventArgs e)
-		{
-			this.DialogResult = DialogResult.Cancel;
-			this.Close();
+			ym.CreateYakuzaiListFileOW(textBox1.Text,
+				checkBox1.Checked, (int)numericUpDown1.Value - 1,
+				checkBox2.Checked, (int)numericUpDown2.Value - 1,
+				checkBox3.Checked, (int)numericUpDown3.Value - 1,
+				checkBox4.Checked, checkBox5.Checked, checkBox6.Checked);
 		}
 
 		#region Windows フォーム デザイナで生成されたコード
 		private void InitializeComponent()
 		{
-			this.listView1 = new System.Windows.Forms.ListView();
-			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
-			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
-			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
-			this.label1 = new System.Windows.Forms.Label();
-			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.label2 = new System.Windows.Forms.Label();
-			this.textBox1 = new System.Windows.Forms.TextBox();
-			this.button1 = new System.Windows.Forms.Button();
-			this.checkBox1 = new System.Windows.Forms.CheckBox();
-			this.numericUpDown1 = new System.Windows.Forms.NumericUpDown();
-			this.checkBox2 = new System.Windows.Forms.CheckBox();
-			this.numericUpDown2 = new System.Windows.Forms.NumericUpDown();
-			this.checkBox3 = new System.Windows.Forms.CheckBox();
-			this.numericUpDown3 = new System.Windows.Forms.NumericUpDown();
-			this.checkBox4 = new System.Windows.Forms.CheckBox();
-			this.radioButton1 = new System.Windows.Forms.RadioButton();
-			this.radioButton2 = new System.Windows.Forms.RadioButton();
-			this.checkBox5 = new System.Windows.Forms.CheckBox();
-			this.checkBox6 = new System.Windows.Forms.CheckBox();
-			this.button2 = new System.Windows.Forms.Button();
-			this.buttonOK = new System.Windows.Forms.Button();
-			this.buttonCancel = new System.Windows.Forms.Button();
-			((System.ComponentModel.ISupportInitialize)(this.numericUpDown1)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.numericUpDown2)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.numericUpDown3)).BeginInit();
 			this.groupBox1.SuspendLayout();
 			this.SuspendLayout();
-			// 
-			// listView1
-			// 
-			this.listView1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-			this.columnHeader1,
-			this.columnHeader2,
-			this.columnHeader3});
-			this.listView1.FullRowSelect = true;
-			this.listView1.GridLines = true;
-			this.listView1.Location = new System.Drawing.Point(12, 12);
-			this.listView1.Name = "listView1";
-			this.listView1.Size = new System.Drawing.Size(560, 250);
-			this.listView1.TabIndex = 0;
-			this.listView1.UseCompatibleStateImageBehavior = false;
-			this.listView1.View = System.Windows.Forms.View.Details;
 			// 
 			// columnHeader1
 			// 
 			this.columnHeader1.Text = "薬剤名";
-			this.columnHeader1.Width = 300;
 			// 
 			// columnHeader2
 			// 
 			this.columnHeader2.Text = "薬剤コード";
-			this.columnHeader2.Width = 120;
 			// 
 			// columnHeader3
 			// 
 			this.columnHeader3.Text = "HOTコード";
-			this.columnHeader3.Width = 100;
-			// 
-			// label1
-			// 
-			this.label1.AutoSize = true;
-			this.label1.Location = new System.Drawing.Point(12, 268);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(50, 12);
-			this.label1.TabIndex = 1;
-			this.label1.Text = "件数：0";
-			// 
-			// groupBox1
-			// 
-			this.groupBox1.Controls.Add(this.label2);
-			this.groupBox1.Controls.Add(this.textBox1);
-			this.groupBox1.Controls.Add(this.button1);
-			this.groupBox1.Controls.Add(this.checkBox1);
-			this.groupBox1.Controls.Add(this.numericUpDown1);
-			this.groupBox1.Controls.Add(this.checkBox2);
-			this.groupBox1.Controls.Add(this.numericUpDown2);
-			this.groupBox1.Controls.Add(this.checkBox3);
-			this.groupBox1.Controls.Add(this.numericUpDown3);
-			this.groupBox1.Controls.Add(this.checkBox4);
-			this.groupBox1.Controls.Add(this.radioButton1);
-			this.groupBox1.Controls.Add(this.radioButton2);
-			this.groupBox1.Controls.Add(this.checkBox5);
-			this.groupBox1.Controls.Add(this.checkBox6);
-			this.groupBox1.Controls.Add(this.button2);
-			this.groupBox1.Location = new System.Drawing.Point(12, 288);
-			this.groupBox1.Name = "groupBox1";
-			this.groupBox1.Size = new System.Drawing.Size(560, 150);
-			this.groupBox1.TabIndex = 2;
-			this.groupBox1.TabStop = false;
-			this.groupBox1.Text = "CSVファイルから取込";
-			// 
-			// label2
-			// 
-			this.label2.AutoSize = true;
-			this.label2.Location = new System.Drawing.Point(10, 22);
-			this.label2.Name = "label2";
-			this.label2.Size = new System.Drawing.Size(53, 12);
-			this.label2.TabIndex = 0;
-			this.label2.Text = "ファイル名";
-			// 
-			// textBox1
-			// 
-			this.textBox1.Location = new System.Drawing.Point(80, 19);
-			this.textBox1.Name = "textBox1";
-			this.textBox1.Size = new System.Drawing.Size(390, 19);
-			this.textBox1.TabIndex = 1;
-			// 
-			// button1
-			// 
-			this.button1.Location = new System.Drawing.Point(470, 15);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(80, 28);
-			this.button1.TabIndex = 2;
-			this.button1.Text = "参照...";
-			this.button1.UseVisualStyleBackColor = true;
-			this.button1.Click += new System.EventHandler(this.button1_Click);
 			// 
 			// checkBox1
 			// 
-			this.checkBox1.AutoSize = true;
-			this.checkBox1.Checked = true;
-			this.checkBox1.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.checkBox1.Location = new System.Drawing.Point(12, 50);
-			this.checkBox1.Name = "checkBox1";
-			this.checkBox1.Size = new System.Drawing.Size(72, 16);
-			this.checkBox1.TabIndex = 3;
 			this.checkBox1.Text = "薬剤名 列";
-			this.checkBox1.UseVisualStyleBackColor = true;
-			// 
-			// numericUpDown1
-			// 
-			this.numericUpDown1.Location = new System.Drawing.Point(100, 48);
-			this.numericUpDown1.Minimum = new decimal(new int[] {
-			1,
-			0,
-			0,
-			0});
-			this.numericUpDown1.Name = "numericUpDown1";
-			this.numericUpDown1.Size = new System.Drawing.Size(45, 19);
-			this.numericUpDown1.TabIndex = 4;
-			this.numericUpDown1.Value = new decimal(new int[] {
-			1,
-			0,
-			0,
-			0});
 			// 
 			// checkBox2
 			// 
-			this.checkBox2.AutoSize = true;
-			this.checkBox2.Checked = true;
-			this.checkBox2.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.checkBox2.Location = new System.Drawing.Point(170, 50);
-			this.checkBox2.Name = "checkBox2";
-			this.checkBox2.Size = new System.Drawing.Size(96, 16);
-			this.checkBox2.TabIndex = 5;
 			this.checkBox2.Text = "薬剤コード 列";
-			this.checkBox2.UseVisualStyleBackColor = true;
-			// 
-			// numericUpDown2
-			// 
-			this.numericUpDown2.Location = new System.Drawing.Point(280, 48);
-			this.numericUpDown2.Minimum = new decimal(new int[] {
-			1,
-			0,
-			0,
-			0});
-			this.numericUpDown2.Name = "numericUpDown2";
-			this.numericUpDown2.Size = new System.Drawing.Size(45, 19);
-			this.numericUpDown2.TabIndex = 6;
-			this.numericUpDown2.Value = new decimal(new int[] {
-			2,
-			0,
-			0,
-			0});
 			// 
 			// checkBox3
 			// 
-			this.checkBox3.AutoSize = true;
-			this.checkBox3.Checked = true;
-			this.checkBox3.CheckState = System.Windows.Forms.CheckState.Checked;
 			this.checkBox3.Location = new System.Drawing.Point(345, 50);
-			this.checkBox3.Name = "checkBox3";
-			this.checkBox3.Size = new System.Drawing.Size(66, 16);
-			this.checkBox3.TabIndex = 7;
 			this.checkBox3.Text = "HOTコード 列";
-			this.checkBox3.UseVisualStyleBackColor = true;
 			// 
 			// numericUpDown3
 			// 
 			this.numericUpDown3.Location = new System.Drawing.Point(460, 48);
-			this.numericUpDown3.Minimum = new decimal(new int[] {
-			1,
-			0,
-			0,
-			0});
-			this.numericUpDown3.Name = "numericUpDown3";
-			this.numericUpDown3.Size = new System.Drawing.Size(45, 19);
-			this.numericUpDown3.TabIndex = 8;
-			this.numericUpDown3.Value = new decimal(new int[] {
-			3,
-			0,
-			0,
-			0});
-			// 
-			// checkBox4
-			// 
-			this.checkBox4.AutoSize = true;
-			this.checkBox4.Location = new System.Drawing.Point(12, 76);
-			this.checkBox4.Name = "checkBox4";
-			this.checkBox4.Size = new System.Drawing.Size(150, 16);
-			this.checkBox4.TabIndex = 9;
-			this.checkBox4.Text = "1行目は見出し（読み飛ばす）";
-			this.checkBox4.UseVisualStyleBackColor = true;
-			// 
-			// radioButton1
-			// 
-			this.radioButton1.AutoSize = true;
-			this.radioButton1.Checked = true;
-			this.radioButton1.Location = new System.Drawing.Point(12, 100);
-			this.radioButton1.Name = "radioButton1";
-			this.radioButton1.Size = new System.Drawing.Size(150, 16);
-			this.radioButton1.TabIndex = 10;
-			this.radioButton1.TabStop = true;
-			this.radioButton1.Text = "新規作成（置き換え）";
-			this.radioButton1.UseVisualStyleBackColor = true;
-			// 
-			// radioButton2
-			// 
-			this.radioButton2.AutoSize = true;
-			this.radioButton2.Location = new System.Drawing.Point(12, 122);
-			this.radioButton2.Name = "radioButton2";
-			this.radioButton2.Size = new System.Drawing.Size(100, 16);
-			this.radioButton2.TabIndex = 11;
-			this.radioButton2.Text = "追加・上書き";
-			this.radioButton2.UseVisualStyleBackColor = true;
-			this.radioButton2.CheckedChanged += new System.EventHandler(this.radioButton2_CheckedChanged);
 			// 
 			// checkBox5
 			// 
-			this.checkBox5.AutoSize = true;
-			this.checkBox5.Enabled = false;
-			this.checkBox5.Location = new System.Drawing.Point(120, 122);
-			this.checkBox5.Name = "checkBox5";
-			this.checkBox5.Size = new System.Drawing.Size(160, 16);
-			this.checkBox5.TabIndex = 12;
 			this.checkBox5.Text = "薬剤コードが同じなら上書き";
-			this.checkBox5.UseVisualStyleBackColor = true;
 			// 
 			// checkBox6
 			// 
-			this.checkBox6.AutoSize = true;
-			this.checkBox6.Enabled = false;
-			this.checkBox6.Location = new System.Drawing.Point(315, 122);
-			this.checkBox6.Name = "checkBox6";
-			this.checkBox6.Size = new System.Drawing.Size(150, 16);
-			this.checkBox6.TabIndex = 13;
 			this.checkBox6.Text = "HOTコードが同じなら上書き";
-			this.checkBox6.UseVisualStyleBackColor = true;
-			// 
-			// button2
-			// 
-			this.button2.Location = new System.Drawing.Point(470, 94);
-			this.button2.Name = "button2";
-			this.button2.Size = new System.Drawing.Size(80, 28);
-			this.button2.TabIndex = 14;
-			this.button2.Text = "取込";
-			this.button2.UseVisualStyleBackColor = true;
-			this.button2.Click += new System.EventHandler(this.button2_Click);
-			// 
-			// buttonOK
-			// 
-			this.buttonOK.Location = new System.Drawing.Point(411, 446);
-			this.buttonOK.Name = "buttonOK";
-			this.buttonOK.Size = new System.Drawing.Size(80, 28);
-			this.buttonOK.TabIndex = 3;
-			this.buttonOK.Text = "OK";
-			this.buttonOK.UseVisualStyleBackColor = true;
-			this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
-			// 
-			// buttonCancel
-			// 
-			this.buttonCancel.Location = new System.Drawing.Point(492, 446);
-			this.buttonCancel.Name = "buttonCancel";
-			this.buttonCancel.Size = new System.Drawing.Size(80, 28);
-			this.buttonCancel.TabIndex = 4;
-			this.buttonCancel.Text = "キャンセル";
-			this.buttonCancel.UseVisualStyleBackColor = true;
-			this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
 			// 
 			// FormYakuzai
 			// 
-			this.AcceptButton = this.buttonOK;
-			this.CancelButton = this.buttonCancel;
-			this.ClientSize = new System.Drawing.Size(584, 481);
-			this.Controls.Add(this.listView1);
-			this.Controls.Add(this.label1);
-			this.Controls.Add(this.groupBox1);
-			this.Controls.Add(this.buttonOK);
-			this.Controls.Add(this.buttonCancel);
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
 			this.Name = "FormYakuzai";
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "薬剤マスタ";
 			this.Load += new System.EventHandler(this.FormYakuzai_Load);
-			((System.ComponentModel.ISupportInitialize)(this.numericUpDown1)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.numericUpDown2)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.numericUpDown3)).EndInit();
 			this.groupBox1.ResumeLayout(false);
 			this.groupBox1.PerformLayout();
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
 		#endregion
-
-		private System.Windows.Forms.ListView listView1;
-		private System.Windows.Forms.ColumnHeader columnHeader1;
-		private System.Windows.Forms.ColumnHeader columnHeader2;
-		private System.Windows.Forms.ColumnHeader columnHeader3;
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.GroupBox groupBox1;
-		private System.Windows.Forms.Label label2;
-		private System.Windows.Forms.TextBox textBox1;
-		private System.Windows.Forms.Button button1;
-		private System.Windows.Forms.CheckBox checkBox1;
-		private System.Windows.Forms.NumericUpDown numericUpDown1;
-		private System.Windows.Forms.CheckBox checkBox2;
-		private System.Windows.Forms.NumericUpDown numericUpDown2;
-		private System.Windows.Forms.CheckBox checkBox3;
-		private System.Windows.Forms.NumericUpDown numericUpDown3;
-		private System.Windows.Forms.CheckBox checkBox4;
-		private System.Windows.Forms.RadioButton radioButton1;
-		private System.Windows.Forms.RadioButton radioButton2;
-		private System.Windows.Forms.CheckBox checkBox5;
-		private System.Windows.Forms.CheckBox checkBox6;
-		private System.Windows.Forms.Button button2;
-		private System.Windows.Forms.Button buttonOK;
-		private System.Windows.Forms.Button buttonCancel;
 	}
 }
