@@ -157,7 +157,7 @@ namespace Suite.Tests
 
         static void DeleteOrcaPatients()
         {
-            foreach (string table in new[] { "tbl_ptinf", "tbl_pthkninf", "tbl_ptkohinf", "tbl_ptsonota", "tbl_ptmynumber", "tbl_ptnum" })
+            foreach (string table in new[] { "tbl_ptinf", "tbl_pthkninf", "tbl_ptkohinf", "tbl_ptsonota", "tbl_ptmynumber", "tbl_sryact", "tbl_ptnum" })
             {
                 OrcaExec("DELETE FROM " + table + " WHERE ptid BETWEEN 970000 AND 979999");
             }
@@ -285,6 +285,24 @@ namespace Suite.Tests
             Assert.Equal(new[] { "00456" }, ListedIDs(f));
         }
 
+        [Fact]
+        public void BirthSearch_ReadsTheReiwaEra()
+        {
+            NewDatabase();
+            InsertPatient("00123", "山田　太郎", "ヤマダ　タロウ", "1955-05-12", 1);
+            InsertPatient("00321", "山田　令子", "ヤマダ　レイコ", "2020-05-12", 2);
+            Form1 f = new Form1();
+            TextBox birth = Get<TextBox>(f, "textBox3");
+
+            birth.Text = "R020512";             // 令和2年5月12日
+            Click(f, "button4_Click");
+            Assert.Equal(new[] { "00321" }, ListedIDs(f));
+
+            birth.Text = "5020512";             // 元号の番号 5 = 令和
+            Click(f, "button4_Click");
+            Assert.Equal(new[] { "00321" }, ListedIDs(f));
+        }
+
         // ---------------------------------------------------------------- ORCA からの取り込み
 
         [Fact]
@@ -315,6 +333,66 @@ namespace Suite.Tests
         }
 
         [Fact]
+        public void ImportAllFromOrca_AFailedBatchDoesNotLoseThePatientsAfterIt()
+        {
+            NewDatabase();
+            SaveSetting(s => { s.DBHost = "127.0.0.1"; s.OrcaCon = true; });
+            for (int i = 1; i <= 12; i++)
+            {
+                InsertOrcaPatient(970100 + i, "T91" + i.ToString("00"), "患者" + i, "カンジャ", "1", "19600101");
+            }
+            // 2人目の保険が同じ連番で2件（INSURANCE の主キー PTID, RENNUM に反する）→ 最初の5件ごとの登録（0～5人目）が失敗する
+            OrcaExec("INSERT INTO tbl_pthkninf VALUES (970102, 1, '060', '国民健康保険', '138016', '12', '3456', '1', '20200401', '99999999', '0')");
+            OrcaExec("INSERT INTO tbl_pthkninf VALUES (970102, 1, '060', '国民健康保険', '138016', '12', '3457', '1', '20210401', '99999999', '0')");
+            Form1 f = new Form1();
+
+            List<string> messages = AnswerMessageBoxes(DialogResult.OK, () => Click(f, "button11_Click"));
+
+            Assert.Equal(new[] { "ORCAの患者データの登録が完了しました。" }, messages);
+            // 失敗した回の後の患者（6～11人目）は登録されている
+            for (int i = 7; i <= 12; i++)
+            {
+                Assert.Equal("患者" + i, TestDb.Scalar("SELECT NAME FROM PATIENT WHERE PTID = 'T91" + i.ToString("00") + "'"));
+            }
+        }
+
+        [Fact]
+        public void DetailLoad_TakesTheLastDayFromORCAWhenItHasOnlyInpatientActs()
+        {
+            NewDatabase();
+            SaveSetting(s => { s.DBHost = "127.0.0.1"; s.OrcaCon = true; });
+            InsertOrcaPatient(970004, "T9004", "入院　太郎", "ニュウイン　タロウ", "1", "19500101");
+            // 最終診療日 3/1 は入院（入外区分 1）の行だけ
+            OrcaExec("INSERT INTO tbl_sryact (ptid, sryymd, denpnum, rennum, nyugaikbn, sryka, drcd, zainum, srysyukbn, srykbn, srycd, jlac10, name, srysuryo, srykaisu, taniname, zaiten) VALUES" +
+                     " (970004, '20240105', 1, 1, '2', '01', '10001', 1, '120', '12', '112007410', '', '再診料', '1', '1', '', '73')," +
+                     " (970004, '20240301', 5, 1, '1', '01', '10001', 1, '900', '90', '190000001', '', '入院料', '1', '1', '', '1500')");
+            // 前回取り込んだ 3/1 の行（その後 ORCA で取り消された）
+            TestDb.Exec("INSERT INTO EXAMINATION VALUES ('T9004', '2024-03-01', 4, 1, '1', '01', '10001', 1, '900', '90', '190000099', '', '取消済', '1', '1', '', '100')");
+            Program.dr = new DBRead();
+            try
+            {
+                // Form3 と同じく GetData で読込スレッドを起こし、最後の禁忌薬剤の読込が終わるのを待つ
+                Program.dr.ReadKinkiYakuzaiFlg = false;
+                Program.dr.ReadKinkiYakuzaiErr = false;
+                Program.dr.GetData("T9004");
+                for (int i = 0; i < 300 && !Program.dr.ReadKinkiYakuzaiFlg && !Program.dr.ReadKinkiYakuzaiErr; i++)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+
+                Assert.True(Program.dr.ReadSinryoFlg);
+                // 3/1 は ORCA の入院の行に置き換わっている
+                string[] day = Program.dr.DtSinryoTable.Rows.Cast<DataRow>()
+                    .Where(r => (DateTime)r["SRYYMD"] == new DateTime(2024, 3, 1)).Select(r => r["SRYCD"].ToString()).ToArray();
+                Assert.Equal(new[] { "190000001" }, day);
+            }
+            finally
+            {
+                Program.dr.Close();
+            }
+        }
+
+        [Fact]
         public void SearchByIdThatMisses_ImportsThatPatientFromOrcaAndListsIt()
         {
             NewDatabase();
@@ -334,6 +412,17 @@ namespace Suite.Tests
         }
 
         // ---------------------------------------------------------------- バックアップとリストア
+
+        [Fact]
+        public void Close_SavesTheWidthOfEveryListColumn()
+        {
+            Form1 f = new Form1();
+            Get<DataGridView>(f, "dataGridView1").Columns[8].Width = 137;     // 最終来院日
+
+            Call(f, "Form1_FormClosing", f, new FormClosingEventArgs(CloseReason.UserClosing, false));
+
+            Assert.Equal(137, new SetDoc().appSettings.PatientListCol8w);
+        }
 
         [Fact]
         public void BackupOnExit_IsPutBackByTheRestoreAtTheNextStart()

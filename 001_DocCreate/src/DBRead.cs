@@ -1381,10 +1381,9 @@ namespace DocCreate
                     conn.ConnectionString = connectionString;
                     conn.Open();
 
-                    // The rows to delete are keyed on the first outpatient row's date. If only the
-                    // inpatient list has rows, ExaminationList[0] throws, the catch logs it, and
-                    // no local rows are replaced for that run.
-                    string strDEL = "DELETE FROM EXAMINATION WHERE PTID = '" + SqlStr(pPatientID) + "' AND SRYYMD = '" + SqlStr(oc.ExaminationList[0].SinryoDate) + "'";
+                    // The rows to delete are keyed on the last day, taken from whichever list has
+                    // rows (both lists hold only that day).
+                    string strDEL = "DELETE FROM EXAMINATION WHERE PTID = '" + SqlStr(pPatientID) + "' AND SRYYMD = '" + SqlStr((oc.ExaminationList.Count > 0 ? oc.ExaminationList[0] : oc.NyuinExaminationList[0]).SinryoDate) + "'";
                     FbCommand delCmd = new FbCommand(strDEL, conn);
                     delCmd.ExecuteNonQuery();
 

@@ -537,7 +537,7 @@ namespace DocCreate
             sd.appSettings.h = this.Height;
             sd.appSettings.x = this.Left;
             sd.appSettings.y = this.Top;
-            // This assumes the grid has at least 8 columns when closing. It is only safe after the
+            // This assumes the grid has at least 9 columns when closing. It is only safe after the
             // column layout is set up.
             sd.appSettings.PatientListCol0w = dataGridView1.Columns[0].Width;
             sd.appSettings.PatientListCol1w = dataGridView1.Columns[1].Width;
@@ -547,6 +547,7 @@ namespace DocCreate
             sd.appSettings.PatientListCol5w = dataGridView1.Columns[5].Width;
             sd.appSettings.PatientListCol6w = dataGridView1.Columns[6].Width;
             sd.appSettings.PatientListCol7w = dataGridView1.Columns[7].Width;
+            sd.appSettings.PatientListCol8w = dataGridView1.Columns[8].Width;
             sd.Save();
 
             // No backup is offered when closing for a restore, so a backup cannot overwrite the
@@ -1287,6 +1288,10 @@ namespace DocCreate
                         else if (sBirth0.Substring(0, 1) == "H" || sBirth0.Substring(0, 1) == "4")
                         {
                             iSeireki += 1988;
+                        }
+                        else if (sBirth0.Substring(0, 1) == "R" || sBirth0.Substring(0, 1) == "5")
+                        {
+                            iSeireki += 2018;
                         }
 
                         // An unknown era letter leaves iSeireki at a two-digit value, so this

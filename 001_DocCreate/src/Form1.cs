@@ -378,15 +378,15 @@ namespace DocCreate {
                                 try {
                                     // 5件処理ごとに実行
                                     if (feb.SqlStatements.Count > 0) {
-                                        // If a batch fails, it is logged and then not cleared. The
-                                        // same statements stay queued and run again with the next
-                                        // batch.
+                                        // If a batch fails, it is logged and cleared, so only the
+                                        // patients of that batch are lost.
                                         feb.Execute();
                                         feb.SqlStatements.Clear();
                                     }
                                 }catch (Exception E1) {
                                     ErrorLog.Write("全患者データ取得 データ登録エラー", E1);
                                     TraceLog.OrcaWrite("全患者データ取得 データ登録エラー", sd.appSettings.OutputTraceLog);
+                                    feb.SqlStatements.Clear();
                                 }
                             }
                             // The label shows the zero-based index, so it reads one short until
