@@ -183,8 +183,14 @@ namespace Suite.Tests
         {
             InsertPatient();
             Settings(isQuarivo);
+            SaveSettings(s => s.Kaigyo = "crlf");
             FormMain f = Open();
             Export(f);
+
+            // 改行コード CR+LF：メッセージのどの行も CR LF で終わる
+            string adtText = File.ReadAllText(Out("ADT-00")[0], Encoding.UTF8);
+            Assert.EndsWith("\r\n", adtText);
+            Assert.Equal(-1, adtText.Replace("\r\n", "").IndexOfAny(new[] { '\r', '\n' }));
 
             string ymd = DateTime.Today.ToString("yyyyMMdd");
             string[] adt = Message("ADT-00", "-", "ADT^A08^ADT_A01");

@@ -688,10 +688,10 @@ namespace DocCreate
         private void button10_Click(object sender, EventArgs e)
         {
 
-            if(File.Exists(Application.StartupPath + @"\DORLENIA.exe"))
+            if(File.Exists(Path.Combine(Application.StartupPath, "DORLENIA.exe")))
             {
                 Process p;
-                p = System.Diagnostics.Process.Start(Application.StartupPath + @"\DORLENIA.exe");
+                p = System.Diagnostics.Process.Start(Path.Combine(Application.StartupPath, "DORLENIA.exe"));
                 p.WaitForInputIdle();
             }
 

@@ -177,7 +177,6 @@ namespace DocCreate
 
             Program.sSendSelHosp = "";
             Program.sSendSelKa = "";
-            Program.dr.GetData(item.SubItems[1].Text);
 
             Form14 f = new Form14();
             f.pPatientID = item.SubItems[1].Text;

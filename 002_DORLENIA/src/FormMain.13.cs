@@ -330,7 +330,7 @@ namespace DORLENIA
 			try {
 					if (setdoc.appSettings.Kaigyo == "crlf")
 				{
-					sWriter.WriteLine(sLineStr);
+					sWriter.Write(sLineStr + "\r\n");
 				}
 
 				else if (setdoc.appSettings.Kaigyo == "cr")
