@@ -291,6 +291,28 @@ namespace Suite.Tests
             f.Close();
         }
 
+        /// <summary>病名一覧の見出しクリック：No は数で並べ（文字なら 1, 10, 11, 2...）、同じ見出しをもう一度で逆順</summary>
+        [Fact]
+        public void Form3_DiseaseList_SortsByClickedHeader_AndReversesOnSecondClick()
+        {
+            for (int i = 1; i <= 11; i++)
+                TestDb.Exec("INSERT INTO DISEASE (PTID, SRYYMD, RENNUM, BYOMEI, UTAGAIFLG, SYUBYOFLG, TENKIKBN) VALUES ('D606', '2024-01-10', " + i + ", '病名" + i + "', '', '', '')");
+            Form3 f = new Form3();
+            f.pPatientID = "D606";
+            f.Show();
+            ListView lv = Ctl<ListView>(f, "listView1");
+            WaitFor(() => lv.Items.Count == 11);
+            Ctl<TabControl>(f, "tabControl1").SelectedIndex = 1;   // 病名タブ
+            Application.DoEvents();
+            Func<string> order = () => string.Join(",", lv.Items.Cast<ListViewItem>().Select(x => x.SubItems[1].Text));
+
+            Call(f, "listView1_ColumnClick", lv, new ColumnClickEventArgs(1));
+            Assert.Equal("1,2,3,4,5,6,7,8,9,10,11", order());
+            Call(f, "listView1_ColumnClick", lv, new ColumnClickEventArgs(1));
+            Assert.Equal("11,10,9,8,7,6,5,4,3,2,1", order());
+            f.Close();
+        }
+
         [Fact]
         public void Form3_DataOutput_WritesResultsOfChosenFormatAsCsv()
         {
