@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using System.Xml;
 using DocCreate;
 using Xunit;
 
@@ -25,6 +26,8 @@ namespace Suite.Tests
         static readonly string PdfDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
         readonly string keep = Path.Combine(Path.GetTempPath(), "doccreate_doc_" + Guid.NewGuid().ToString("N") + ".xml");
         readonly List<string> pdfs = new List<string>();
+        //文書の PDF・XML の格納先（PDF設定）
+        readonly string fileDir = Path.Combine(Path.GetTempPath(), "doccreate_files_" + Guid.NewGuid().ToString("N"));
 
         public DocCreateDocumentTests()
         {
@@ -43,6 +46,7 @@ namespace Suite.Tests
             if (File.Exists(SettingFile)) File.Delete(SettingFile);
             if (File.Exists(keep)) File.Move(keep, SettingFile);
             foreach (string p in pdfs) if (File.Exists(p)) File.Delete(p);
+            if (Directory.Exists(fileDir)) Directory.Delete(fileDir, true);
         }
 
         // ---- ヘルパー ----
@@ -74,6 +78,14 @@ namespace Suite.Tests
             return Directory.Exists(PdfDir) ? Directory.GetFiles(PdfDir, "*.pdf") : new string[0];
         }
 
+        static string PdfText(string pdf)
+        {
+            Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, StandardOutputEncoding = Encoding.UTF8 });
+            string s = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return s;
+        }
+
         /// <summary>印刷の後に cups-pdf が書いた新しい PDF（marker を含むもの）の文字（pdftotext）</summary>
         string PrintedText(string[] before, string marker)
         {
@@ -83,9 +95,7 @@ namespace Suite.Tests
                 System.Threading.Thread.Sleep(300);
                 foreach (string pdf in PdfFiles().Except(before))
                 {
-                    Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, StandardOutputEncoding = Encoding.UTF8 });
-                    string s = p.StandardOutput.ReadToEnd();
-                    p.WaitForExit();
+                    string s = PdfText(pdf);
                     if (s.Contains(marker))
                     {
                         pdfs.Add(pdf);
@@ -196,6 +206,72 @@ namespace Suite.Tests
             Assert.Contains("本態性高血圧症", text);
             Assert.Contains("山田 太郎", text);
             Assert.Contains("よろしくお願いいたします。", text);
+        }
+
+        /// <summary>保存：紹介状の格納先フォルダ（PdfFolder より優先）に印刷と同じ文字の PDF、DOC_PATH にそのパス、XML 作成なら XMLFolder に同じ名前の XML</summary>
+        [Fact]
+        public void Save_WritesPdfIntoTheKindsFolder_AndXmlWhenAsked()
+        {
+            string pdfDir = Directory.CreateDirectory(Path.Combine(fileDir, "syokai")).FullName;
+            string xmlDir = Directory.CreateDirectory(Path.Combine(fileDir, "xml")).FullName;
+            SetDoc sd = new SetDoc();
+            sd.appSettings.PdfFolder = Path.Combine(fileDir, "none");
+            sd.appSettings.SyokaijoFolder = pdfDir;
+            sd.appSettings.XMLFolder = xmlDir;
+            sd.Save();
+
+            Form14 f = NewForm14("D607");
+            f.bAddXML = true;
+            f.Show();
+            Ctl<TextBox>(f, "textBox3").Text = "本態性高血圧症";
+            Click(f, "button2_Click");
+            f.Close();
+
+            string pdf = Assert.Single(Directory.GetFiles(pdfDir, "*.pdf"));
+            Assert.Equal(pdf, TestDb.Scalar("SELECT DOC_PATH FROM DOCUMENT WHERE PTID = 'D607'"));
+            string text = PdfText(pdf);
+            Assert.Contains("診療情報提供書", text);
+            Assert.Contains("山田 太郎", text);
+            Assert.Contains("【傷病名】", text);
+            Assert.Contains("本態性高血圧症", text);
+            XmlDocument x = new XmlDocument();
+            x.Load(Path.Combine(xmlDir, Path.GetFileNameWithoutExtension(pdf) + ".xml"));
+            Assert.Equal("紹介状", x.SelectSingleNode("/Document/Kind").InnerText);
+            Assert.Equal("本態性高血圧症", x.SelectSingleNode("/Document/Item[Heading='傷病名']/Text").InnerText);
+        }
+
+        /// <summary>署名アプリ：診断書（種類のフォルダなし → PdfFolder）で PDFApli を PDFSinParam と PDF で、XMLApli を XMLParam と XML で起動する</summary>
+        [Fact]
+        public void Save_StartsSigningProgramsWithParameterAndFile()
+        {
+            Directory.CreateDirectory(fileDir);
+            string log = Path.Combine(fileDir, "args.txt");
+            string apli = Path.Combine(fileDir, "sign.sh");
+            File.WriteAllText(apli, "#!/bin/sh\necho \"$@\" >> '" + log + "'\n");
+            Process.Start("chmod", "+x \"" + apli + "\"").WaitForExit();
+            SetDoc sd = new SetDoc();
+            sd.appSettings.PdfFolder = fileDir;
+            sd.appSettings.PDFFlg = true;
+            sd.appSettings.PDFApli = apli;
+            sd.appSettings.PDFSinParam = "診断書";
+            sd.appSettings.XMLFlg = true;
+            sd.appSettings.XMLApli = apli;
+            sd.appSettings.XMLParam = "XML";
+            sd.appSettings.XMLFolder = fileDir;
+            sd.Save();
+
+            Form14 f = NewForm14("D608");
+            f.pDocType = 1;
+            f.bAddXML = true;
+            f.Show();
+            Click(f, "button2_Click");
+            f.Close();
+
+            string pdf = Assert.Single(Directory.GetFiles(fileDir, "*.pdf"));
+            WaitFor(() => File.Exists(log) && File.ReadAllLines(log).Length == 2);
+            string[] args = File.ReadAllLines(log);
+            Assert.Contains("診断書 " + pdf, args);
+            Assert.Contains("XML " + Path.ChangeExtension(pdf, ".xml"), args);
         }
 
         [Fact]

@@ -10,6 +10,9 @@ using Microsoft.VisualBasic.Devices;
 using FirebirdSql.Data.FirebirdClient;
 using ORCAConnect;
 
+using iTextSharp.text;
+using iTextSharp.text.factories;
+using iTextSharp.text.pdf;
 using System.Net.NetworkInformation;
 using System.Data.SqlClient;
 

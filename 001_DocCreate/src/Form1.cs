@@ -4,6 +4,8 @@ using System.Text;
 using System.Globalization;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using iTextSharp.text.pdf;
+using iTextSharp.text;
 using System.Data.Common;
 using FirebirdSql.Data.FirebirdClient;
 using System.Data.OleDb;

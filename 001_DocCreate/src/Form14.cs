@@ -243,6 +243,7 @@ namespace DocCreate
                     cmd.Parameters.AddWithValue("@SUB_TITLE", textBox2.Text);
                     cmd.Parameters.AddWithValue("@UPDATE_YMD", DateTime.Today);
                     cmd.ExecuteNonQuery();
+                    WriteDocumentFiles(conn);
                 }
                 return true;
             }
