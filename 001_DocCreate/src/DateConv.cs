@@ -222,11 +222,11 @@ namespace DocCreate
                 sDate = sDate.ToUpper();
                 // Full era names are shortened before the letters are replaced, leaving each era
                 // as its first kanji, the form "g" parses.
-                sDate = sDate.Replace("明治", "明").Replace("大正", "大").Replace("昭和", "昭").Replace("平成", "平");
+                sDate = sDate.Replace("明治", "明").Replace("大正", "大").Replace("昭和", "昭").Replace("平成", "平").Replace("令和", "令");
                 // Full-width letters are handled apart from half-width ones because upper-casing
                 // does not turn one into the other.
-                sDate = sDate.Replace("Ｍ", "明").Replace("Ｔ", "大").Replace("Ｓ", "昭").Replace("Ｈ", "平");
-                sDate = sDate.Replace("M", "明").Replace("T", "大").Replace("S", "昭").Replace("H", "平");
+                sDate = sDate.Replace("Ｍ", "明").Replace("Ｔ", "大").Replace("Ｓ", "昭").Replace("Ｈ", "平").Replace("Ｒ", "令");
+                sDate = sDate.Replace("M", "明").Replace("T", "大").Replace("S", "昭").Replace("H", "平").Replace("R", "令");
                 DateTime wDate;
                 wDate = new DateTime();
                 try
