@@ -230,10 +230,9 @@ namespace DORLENIA
             }
             catch
             {
-
+                throw;
             }
-            // The empty catch returns whatever segments were built before the failure, so a
-            // partial list can be sent.
+            // A failure is passed on to the caller, so a partial list is never returned.
             return strIAM;
         }
 
@@ -460,9 +459,9 @@ namespace DORLENIA
             }
             catch
             {
-
+                throw;
             }
-            // The empty catch returns the segments built so far.
+            // A failure is passed on to the caller, so a partial list is never returned.
             return strAL1;
         }
  
