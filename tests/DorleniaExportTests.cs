@@ -205,7 +205,10 @@ namespace Suite.Tests
 
             string[] rde = Message("OMP-01", ymd, "RDE^O11^RDE_O11");
             Assert.Contains("テスト錠", Seg(rde, "RXE"));
-            Assert.Contains("テスト錠", Seg(Message("OMP-11", ymd, "RAS^O17^RAS_O17"), "RXA"));
+            // 実施 RXA の終了日時は開始日に回数（日数）を足した日
+            string rxaTablet = Seg(Message("OMP-11", ymd, "RAS^O17^RAS_O17"), "RXA");
+            Assert.Contains("テスト錠", rxaTablet);
+            Assert.Equal(DateTime.Today.AddDays(7).ToString("yyyyMMdd") + "0000", rxaTablet.Split('|')[4]);
 
             Seg(Message("OMP-02", ymd, "RDE^O11^RDE_O11"), "ORC");
             // 注射実施の RXA：手技のコメント（用法の前の手技）が薬剤 2 つの両方に付く
@@ -214,6 +217,7 @@ namespace Suite.Tests
             string[] rxa = ras.Where(x => x.StartsWith("RXA|")).ToArray();
             Assert.Equal(2, rxa.Length);
             Assert.All(rxa, x => Assert.Contains("|99999^点滴注射^99IC7|", x));
+            Assert.All(rxa, x => Assert.Equal(DateTime.Today.AddDays(1).ToString("yyyyMMdd") + "0000", x.Split('|')[4]));
 
             Assert.Contains("E999^検体検査", Seg(Message("OML-01", ymd, "OML^O33^OML_O33"), "OBR"));
             // 検査結果は全角にして送る（GetWideStr）

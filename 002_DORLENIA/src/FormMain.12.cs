@@ -323,7 +323,7 @@ namespace DORLENIA
                         int iDays;
                         if (int.TryParse(sd.Kaisu, out iDays))
                         {
-                            day.AddDays(iDays);
+                            day = day.AddDays(iDays);
                             send = day.ToString("yyyyMMdd") + "0000";
                         }
                         else
@@ -731,7 +731,7 @@ namespace DORLENIA
                         int iDays;
                         if (int.TryParse(sd.Kaisu, out iDays))
                         {
-                            day.AddDays(iDays);
+                            day = day.AddDays(iDays);
                             send = day.ToString("yyyyMMdd") + "0000";
                         }
                         else
@@ -957,7 +957,7 @@ namespace DORLENIA
                 ret = ret + iIndex.ToString() + "|";
                 ret = ret + sVOreal.ToString() + "|";
                 ret = ret + kensacd.ToString() + "||";
-                ret = ret + "" + GetWideStr(kdData.Kekkachi.ToString()) + "|";
+                ret = ret + "" + GetWideStr(kdData.Kekkachi ?? "") + "|";
                 ret = ret + "" + GetWideStr(kdData.Tani.ToString()) + "^" + GetWideStr(kdData.Tani.ToString()) + "^99XYZ|";
                 // When there are no numeric limits, the two display texts are joined instead. If
                 // both are empty, the field is left empty.
