@@ -881,17 +881,21 @@ namespace DORLENIA
 				ftpReq.UseBinary = bBinaryFlg;
 				ftpReq.UsePassive = bPassivFlg;
 				string sList = "";
-				using (System.Net.FtpWebResponse res = (System.Net.FtpWebResponse)ftpReq.GetResponse())
-				{
-					using (System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream()))
+				try {
+					using (System.Net.FtpWebResponse res = (System.Net.FtpWebResponse)ftpReq.GetResponse())
 					{
-						sList = sr.ReadToEnd();
+						using (System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream()))
+						{
+							sList = sr.ReadToEnd();
+						}
 					}
+				}
+				catch (System.Net.WebException) {
+					sList = "";
 				}
 
 				// A folder that does not exist usually makes ListDirectory throw rather than
-				// return "". In that case the catch below logs it and MakeDirectory is not
-				// reached.
+				// return "". In that case sList stays "" and MakeDirectory is tried.
 				if (sList == "") {
 					System.Net.FtpWebRequest ftpReq2;
 					ftpReq2 = (System.Net.FtpWebRequest)System.Net.WebRequest.Create(uri);
@@ -942,7 +946,7 @@ namespace DORLENIA
 				ftpListReq.Credentials = new System.Net.NetworkCredential(ftpUser, ftpPass);
 				ftpListReq.Method = System.Net.WebRequestMethods.Ftp.ListDirectory;
 				ftpListReq.KeepAlive = false;
-				ftpListReq.UsePassive = false;
+				ftpListReq.UsePassive = setdoc.appSettings.isPassiv == 1;
 				System.Net.FtpWebResponse ftpListRes = (System.Net.FtpWebResponse)ftpListReq.GetResponse();
 				System.IO.StreamReader sr = new System.IO.StreamReader(ftpListRes.GetResponseStream());
 				slist = sr.ReadToEnd();
