@@ -580,8 +580,8 @@ namespace DORLENIA
                     EncSh =  Encoding.GetEncoding("csISO2022JP");	// ISO-2022-JP
                 }
                
-                // The timestamp is taken once before the loop, so every file from this call shares
-                // the same timestamp and MSH time.
+                // The timestamp is taken again for each group below, so each file gets its own
+                // timestamp and MSH time.
                 DateTime dtNow = DateTime.Now;
                 string sDateNow = string.Format("{0:yyyyMMdd}", dtNow);
                 string sDateTimeNow = string.Format("{0:yyyyMMddHHmmss.fff}", dtNow);
@@ -597,11 +597,15 @@ namespace DORLENIA
                     if (iDenpNo != iOyaIndex)
                     {
                         iDenpNo = iOyaIndex;
+                        dtNow = DateTime.Now;
+                        sDateNow = string.Format("{0:yyyyMMdd}", dtNow);
+                        sDateTimeNow = string.Format("{0:yyyyMMddHHmmss.fff}", dtNow).Replace(".", "");
+                        sSryym6 = string.Format("{0:yyMMdd}", dtNow);
 
                         SinryoData obj = (SinryoData)ArrYakureki[i];
 
-                        // sDateNow and sSryym6 are declared outside the loop. A group whose
-                        // treatment date is empty keeps the date set by the previous group.
+                        // sDateNow and sSryym6 are set again for each group. A group whose
+                        // treatment date is empty uses the current date.
                         if (obj.Sryymd != "")
                         {
                             DateTime dt = DateTime.Parse(obj.Sryymd);
