@@ -79,9 +79,10 @@ namespace DORLENIA
 								SinryoData curSindata = (SinryoData) ArrYakureki[i];
 								
 								// When the record has a treatment date, that date replaces today's
-								// date in the file name, folder and order key. Because sToday and
-								// sRyakuDate are never reset, a later record with an empty date
-								// keeps the date of the previous record.
+								// date in the file name, folder and order key. A record with an
+								// empty date uses today's date.
+								sToday = string.Format("{0:yyyyMMdd}", dtNow);
+								sRyakuDate = string.Format("{0:yyMMdd}", dtNow);
 								if (curSindata.Sryymd != "")
 								{
 									DateTime dDateTime = DateTime.Parse(curSindata.Sryymd);
@@ -480,6 +481,8 @@ namespace DORLENIA
 						
 						for (int i = 0; i < ArrYakuCheck.Count; i++)
 						{
+							sToday = string.Format("{0:yyyyMMdd}", dtNow);
+							sRyakuDate = string.Format("{0:yyMMdd}", dtNow);
 							int iYmd = int.Parse(ArrYakuCheck[i].ToString());
 							
 							if ((bool)dataGridView2[0, iYmd].Value && iID != iYmd)
