@@ -99,7 +99,7 @@ namespace Suite.Tests
         /// <summary>
         /// action の間に出たメッセージボックスに answer で答え、その本文を返す（テストを止めないため）
         /// </summary>
-        static List<string> AnswerMessageBoxes(DialogResult answer, Action action)
+        internal static List<string> AnswerMessageBoxes(DialogResult answer, Action action)
         {
             List<string> texts = new List<string>();
             Timer timer = new Timer();

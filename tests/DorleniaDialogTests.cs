@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -333,6 +334,33 @@ namespace Suite.Tests
             // 呼出し元は OK のとき ym.CreateYakuzaiList() で読み直す
             YakuzaiMaster ym = new YakuzaiMaster();
             ym.CreateYakuzaiList();
+            Assert.Equal("1035403010101", ym.getHOTCode("610406079"));
+        }
+
+        /// <summary>カンマを含む名称は読み直しても1項目のまま。読めない行のあるファイルは取り込まず、yakuzai.dat はそのまま</summary>
+        [Fact]
+        public void FormYakuzai_ImportCsv_KeepsACommaInTheName_AndRefusesAFileWithABrokenLine()
+        {
+            string csv = Path.Combine(work, "yakuzai.csv");
+            WriteCsv(csv, "610406079,\"ロキソニン錠,６０ｍｇ\",1035403010101");
+            FormYakuzai f = new FormYakuzai();
+            Click(f, "FormYakuzai_Load");
+            Ctl<TextBox>(f, "textBox1").Text = csv;
+            Ctl<NumericUpDown>(f, "numericUpDown1").Value = 2;
+            Ctl<NumericUpDown>(f, "numericUpDown2").Value = 1;
+            Ctl<NumericUpDown>(f, "numericUpDown3").Value = 3;
+            Click(f, "button2_Click");
+            string saved = File.ReadAllText(Path.Combine(Dir, "yakuzai.dat"), Sjis);
+
+            WriteCsv(csv, "620000001,アスピリン,1111111111111", "620000002,\"バファ\"リン,2222222222222");
+            List<string> messages = DocCreateTests.AnswerMessageBoxes(DialogResult.OK, () => Click(f, "button2_Click"));
+            f.Dispose();
+
+            Assert.Contains("取込に失敗しました", Assert.Single(messages));
+            Assert.Equal(saved, File.ReadAllText(Path.Combine(Dir, "yakuzai.dat"), Sjis));
+            YakuzaiMaster ym = new YakuzaiMaster();
+            ym.CreateYakuzaiList();
+            Assert.Equal("ロキソニン錠,６０ｍｇ", ym.getName("610406079"));
             Assert.Equal("1035403010101", ym.getHOTCode("610406079"));
         }
 

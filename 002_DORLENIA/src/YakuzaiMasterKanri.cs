@@ -134,8 +134,8 @@ namespace DORLENIA
 					_htCodeIndex.Clear();
 					_htYJCodeIndex.Clear();
 
-					// A parse error stops reading at that row, but the rows already added are kept
-					// and still written below.
+					// A parse error stops reading at that row and is passed on to the caller, so
+					// yakuzai.dat is not rewritten.
 					try 
 					{
 						sr.TextFieldType = Microsoft.VisualBasic.FileIO.FieldType.Delimited;
@@ -174,7 +174,7 @@ namespace DORLENIA
 					}
 					catch
 					{
-
+						throw;
 					}
 				}
 				//上記ファイルをyakuzai.datに出力
@@ -186,7 +186,7 @@ namespace DORLENIA
 					{
 						strCSV = "";
 						ydata = (YakuzaiData)list[i];
-						strCSV = ydata.Name.ToString() + "," + ydata.Code.ToString()+","+ydata.HOTcode.ToString();
+						strCSV = CsvName(ydata.Name.ToString()) + "," + ydata.Code.ToString()+","+ydata.HOTcode.ToString();
 						swrite.WriteLine(strCSV);
 					}
 					swrite.Close();
@@ -219,7 +219,7 @@ namespace DORLENIA
 					string[] parts;
 					YakuzaiData ydata;
 
-					// As in the plain import, an error ends the loop and the rows read before it
+					// Unlike the plain import, an error ends the loop and the rows read before it
 					// are still saved.
 					try 
 					{
@@ -269,7 +269,7 @@ namespace DORLENIA
 					{
 						strCSV = "";
 						ydata = (YakuzaiData)list[i];
-						strCSV = ydata.Name.ToString() + "," + ydata.Code.ToString()+","+ydata.HOTcode.ToString();
+						strCSV = CsvName(ydata.Name.ToString()) + "," + ydata.Code.ToString()+","+ydata.HOTcode.ToString();
 						swrite.WriteLine(strCSV);
 					}
 					swrite.Close();
@@ -298,6 +298,18 @@ namespace DORLENIA
 					_htYJCodeIndex.Add(ydata.HOTcode,list.Count - 1);
 				}
 			}
+		}
+
+		/// <summary>
+		/// マスタの名称を.datの1項目にします。カンマか"を含む名称は"で囲み、読み込み（TextFieldParser）で1項目に戻るようにします。
+		/// </summary>
+		public static string CsvName(string sName)
+		{
+			if (sName.IndexOf(',') < 0 && sName.IndexOf('"') < 0)
+			{
+				return sName;
+			}
+			return "\"" + sName.Replace("\"", "\"\"") + "\"";
 		}
 
 		/// <summary>
