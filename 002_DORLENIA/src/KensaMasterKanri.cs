@@ -142,8 +142,8 @@ namespace DORLENIA
 					_htReceCodeIndex.Clear();
 					_htJLACIndex.Clear();
 
-					// An exception ends reading, but the rows already added are still written to
-					// kensa.dat below.
+					// An exception ends reading and is passed on to the caller, so kensa.dat is
+					// not rewritten.
 					try 
 					{
 						sr.TextFieldType = Microsoft.VisualBasic.FileIO.FieldType.Delimited;
@@ -186,6 +186,7 @@ namespace DORLENIA
 					}
 					catch
 					{
+						throw;
 					}
 				}
 				//上記ファイルをkensa.datに出力
@@ -197,7 +198,7 @@ namespace DORLENIA
 					{
 						strCSV = "";
 						kdata = (KensaMasterData)list[i];
-						strCSV = kdata.Name.ToString() + "," + kdata.Code.ToString()+","+kdata.ReceCode.ToString()+","+kdata.JLAC.ToString();
+						strCSV = YakuzaiMaster.CsvName(kdata.Name.ToString()) + "," + kdata.Code.ToString()+","+kdata.ReceCode.ToString()+","+kdata.JLAC.ToString();
 						swrite.WriteLine(strCSV);
 					}
 					swrite.Close();
@@ -235,7 +236,7 @@ namespace DORLENIA
 					string[] parts;
 					KensaMasterData kdata;
 
-					// A parse error ends the loop; the rows before it are kept and saved.
+					// A parse error ends the loop and is passed on, so kensa.dat is not rewritten.
 					try 
 					{
 						sr.TextFieldType = Microsoft.VisualBasic.FileIO.FieldType.Delimited;
@@ -276,6 +277,7 @@ namespace DORLENIA
 					}
 					catch
 					{
+						throw;
 					}
 				}
 				//上記ファイルをkensa.datに出力
@@ -287,7 +289,7 @@ namespace DORLENIA
 					{
 						strCSV = "";
 						kdata = (KensaMasterData)list[i];
-						strCSV = kdata.Name.ToString() + "," + kdata.Code.ToString()+","+kdata.ReceCode.ToString()+","+kdata.JLAC.ToString();
+						strCSV = YakuzaiMaster.CsvName(kdata.Name.ToString()) + "," + kdata.Code.ToString()+","+kdata.ReceCode.ToString()+","+kdata.JLAC.ToString();
 						swrite.WriteLine(strCSV);
 					}
 					swrite.Close();

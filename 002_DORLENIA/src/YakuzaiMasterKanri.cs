@@ -219,8 +219,8 @@ namespace DORLENIA
 					string[] parts;
 					YakuzaiData ydata;
 
-					// Unlike the plain import, an error ends the loop and the rows read before it
-					// are still saved.
+					// As in the plain import, a parse error is passed on to the caller, so
+					// yakuzai.dat is not rewritten.
 					try 
 					{
 						sr.TextFieldType = Microsoft.VisualBasic.FileIO.FieldType.Delimited;
@@ -257,7 +257,7 @@ namespace DORLENIA
 					}
 					catch
 					{
-
+						throw;
 					}
 				}
 				//上記ファイルをyakuzai.datに出力

@@ -147,9 +147,8 @@ namespace DORLENIA
                     _htCodeIndex.Clear();
                     _htICD10Index.Clear();
 
-                    // A parse error ends reading without a message. Rows read before the error
-                    // stay in the list, and that partial list is still written to byomei.dat
-                    // below.
+                    // A parse error ends reading and is passed on to the caller, so byomei.dat is
+                    // not rewritten.
                     try
                     {
                         objParser.TextFieldType = FieldType.Delimited;
@@ -188,7 +187,7 @@ namespace DORLENIA
 
                     catch
                     {
-                        ;  //　不明のエラーはスルー
+                        throw;
                     }
                 }
 
@@ -202,7 +201,7 @@ namespace DORLENIA
 
                     // Fields are never null, because ByomeiMasterData starts every field as "" and
                     // the setters here only assign parsed strings.
-                    strSave = bdata.Name.ToString() + "," + bdata.Code.ToString() + "," + bdata.ICD10.ToString();
+                    strSave = YakuzaiMaster.CsvName(bdata.Name.ToString()) + "," + bdata.Code.ToString() + "," + bdata.ICD10.ToString();
 
                     sw.WriteLine(strSave);
                 }
@@ -287,7 +286,7 @@ namespace DORLENIA
 
                     catch
                     {
-                        ;  //　不明のエラーはスルー
+                        throw;
                     }
                 }
 
@@ -299,7 +298,7 @@ namespace DORLENIA
                     strSave = "";
                     bdata = (ByomeiMasterData)list[i];
 
-                    strSave = bdata.Name.ToString() + "," + bdata.Code.ToString() + "," + bdata.ICD10.ToString();
+                    strSave = YakuzaiMaster.CsvName(bdata.Name.ToString()) + "," + bdata.Code.ToString() + "," + bdata.ICD10.ToString();
 
                     sw.WriteLine(strSave);
                 }
