@@ -1019,11 +1019,12 @@ namespace DORLENIA
                         if (iDenpNo != iOyaIndex)
                         {
                             iDenpNo = iOyaIndex;
+                            sDateNow = string.Format("{0:yyyyMMdd}", dtNow);
+                            sSryym6 = string.Format("{0:yyMMdd}", dtNow);
 
                             SinryoData obj = (SinryoData)ArrYakureki[i];
 
-                            // An empty treatment date keeps the date left by the previous group,
-                            // because these variables live outside the loop.
+                            // An empty treatment date uses the current date.
                             if (obj.Sryymd != "")
                             {
                                 DateTime dt = DateTime.Parse(obj.Sryymd);

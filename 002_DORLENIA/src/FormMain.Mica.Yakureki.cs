@@ -523,6 +523,8 @@ namespace DORLENIA
 
                         SinryoData wsin = (SinryoData)ArrYakureki[i];
                         DateTime dtWik;
+                        YMD = string.Format("{0:yyyyMMdd}", dt);
+                        YMD6 = string.Format("{0:yyMMdd}", dt);
                         if (wsin.Sryymd != "")
                         {
                             dtWik = DateTime.Parse(wsin.Sryymd);
