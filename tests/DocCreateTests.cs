@@ -179,7 +179,7 @@ namespace Suite.Tests
             fbc.SetDBFormat();
 
             Assert.Equal(0, fbc.rtn);
-            // 列名なしの INSERT（Form1.cs, Form1.2.cs, DBRead.cs）の値の数
+            // 列名なしの INSERT（Form1.cs, Form1.OrcaFetchAndKanaSearch.cs, DBRead.cs）の値の数
             Dictionary<string, int> columns = new Dictionary<string, int> {
                 { "PATIENT", 7 }, { "PATIENT_SUB", 32 }, { "PATIENT_SUB2", 12 }, { "INSURANCE", 13 },
                 { "KOUHI", 10 }, { "EXAMINATION", 17 }, { "DISEASE", 21 }, { "MEMO", 6 } };

@@ -4,7 +4,7 @@
  * DocCreate / DORLENIA が読み書きするが、どこからも作成されない基本テーブルを作成する。
  * 新規の空データベースに一度だけ流し、その後 FBDBCreate.SetDBFormat() で最新形式に更新する。
  * 各テーブルは FBDBCreate が列を追加する前の形で定義してある（追加される列はここに書かない）。
- * 列の並びは列名なしの INSERT（Form1.cs / Form1.2.cs / DBRead.cs）の値の並びに合わせてある。
+ * 列の並びは列名なしの INSERT（Form1.cs / Form1.OrcaFetchAndKanaSearch.cs / DBRead.cs）の値の並びに合わせてある。
  * FBDBCreate が自分で作るテーブル（M_*, VER, KF_*, AF_*, DOCUMENT_TITLE, LABEL_*, KINKI_YAKUZAI,
  * VS_*, PATIENT_SUB3）とその生成器はここでは作らない。
  *

@@ -3,7 +3,7 @@ namespace DocCreate
     partial class Form1
     {
         /// <summary>
-        /// 必要なデザイナー変数です。（Dispose は Form1.5.cs）
+        /// 必要なデザイナー変数です。（Dispose は Form1.GridAndKanaWhere.cs）
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
