@@ -877,7 +877,7 @@ namespace DORLENIA
                 // plain allergy data.
                 objKinkiYakuzaiAllergy = dbAccess.GetKinkiYakuzaiAllergy(CurrentPatientID);
 
-                //20081105 ７２番対応 アレルギーファイルのテーブル管理追加
+                //20081105 アレルギーファイルのテーブル管理追加
                 //自動モードなら認識済みテーブル内に同じIDが存在するか検査し、していなければ挿入・いれば更新
                 //それぞれの患者情報が変わらない限り更新できないように作り直し
 
@@ -1265,7 +1265,7 @@ namespace DORLENIA
                 //アレルギー
                 AllergyData CurAllergyData = dbAccess.GetAllergy(CurrentPatientID);    // アレルギー情報の取得
 
-                //20081105 ７２番対応 アレルギーファイルのテーブル管理追加
+                //20081105 アレルギーファイルのテーブル管理追加
                 //自動モードなら認識済みテーブル内に同じIDが存在するか検査し、していなければ挿入・いれば更新
                 //それぞれの患者情報が変わらない限り更新できないように作り直し
 
