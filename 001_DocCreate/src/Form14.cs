@@ -417,7 +417,7 @@ namespace DocCreate
         #region 患者ラベル
 
         //ラベルの設定（LABEL_SETTING）と印刷位置（LABEL_PRINT、1から）
-        private DataRow labelRow;
+        private DataRow labelSetting;
         private int labelCol = 1;
         private int labelRowNo = 1;
 
@@ -440,9 +440,9 @@ namespace DocCreate
                         MessageBox.Show("ラベル印刷設定がありません");
                         return;
                     }
-                    labelRow = dt.Rows[0];
-                    int iCol = Convert.ToInt32(labelRow["COL"]);
-                    int iRow = Convert.ToInt32(labelRow["ROW"]);
+                    labelSetting = dt.Rows[0];
+                    int iCol = Convert.ToInt32(labelSetting["COL"]);
+                    int iRow = Convert.ToInt32(labelSetting["ROW"]);
 
                     FbCommand cmd = new FbCommand("SELECT PRINT_COL, PRINT_ROW FROM LABEL_PRINT WHERE COL = @COL AND \"ROW\" = @ROW", conn);
                     cmd.Parameters.AddWithValue("@COL", iCol);
@@ -463,9 +463,9 @@ namespace DocCreate
                         labelRowNo = 1;
                     }
 
-                    if (labelRow["PRINTER"].ToString() != "")
+                    if (labelSetting["PRINTER"].ToString() != "")
                     {
-                        printDocument1.PrinterSettings.PrinterName = labelRow["PRINTER"].ToString();
+                        printDocument1.PrinterSettings.PrinterName = labelSetting["PRINTER"].ToString();
                     }
                     printDocument1.DocumentName = "患者ラベル " + pPatientID;
                     printDocument1.Print();
@@ -509,12 +509,12 @@ namespace DocCreate
             //LABEL_SETTING の寸法は mm、印刷はポイントで指定する
             e.Graphics.PageUnit = GraphicsUnit.Point;
             float mm = 72f / 25.4f;
-            float w = Convert.ToSingle(labelRow["SIZE_W"]) * mm;
-            float h = Convert.ToSingle(labelRow["SIZE_H"]) * mm;
-            float x = (Convert.ToSingle(labelRow["MARGIN_L"]) + Convert.ToSingle(labelRow["START_L"])) * mm + (labelCol - 1) * (w + Convert.ToSingle(labelRow["INT_W"]) * mm);
-            float y = (Convert.ToSingle(labelRow["MARGIN_T"]) + Convert.ToSingle(labelRow["START_T"])) * mm + (labelRowNo - 1) * (h + Convert.ToSingle(labelRow["INT_H"]) * mm);
+            float w = Convert.ToSingle(labelSetting["SIZE_W"]) * mm;
+            float h = Convert.ToSingle(labelSetting["SIZE_H"]) * mm;
+            float x = (Convert.ToSingle(labelSetting["MARGIN_L"]) + Convert.ToSingle(labelSetting["START_L"])) * mm + (labelCol - 1) * (w + Convert.ToSingle(labelSetting["INT_W"]) * mm);
+            float y = (Convert.ToSingle(labelSetting["MARGIN_T"]) + Convert.ToSingle(labelSetting["START_T"])) * mm + (labelRowNo - 1) * (h + Convert.ToSingle(labelSetting["INT_H"]) * mm);
 
-            Font f = new Font(labelRow["FONT"].ToString(), Convert.ToSingle(labelRow["FONT_SIZE"]));
+            Font f = new Font(labelSetting["FONT"].ToString(), Convert.ToSingle(labelSetting["FONT_SIZE"]));
             string s = pPatientID + "\r\n" + pPatientName + "\r\n" + pPatientKana + "\r\n" + pPatientBirth + "　" + pPatientAge + "　" + pPatientSex;
             e.Graphics.DrawString(s, f, Brushes.Black, new RectangleF(x + 2 * mm, y + 2 * mm, w - 4 * mm, h - 4 * mm));
             e.HasMorePages = false;

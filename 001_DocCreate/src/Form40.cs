@@ -167,13 +167,13 @@ namespace DocCreate
         /// <summary>
         /// フォーマット一覧（sHead）を listBox に表示する。sName はログの名前（検査取込、頭書き取込）
         /// </summary>
-        internal static void ShowFormat(ListBox listBox1, List<int> lstFormat, string sHead, string sName, string sConnect)
+        internal static void ShowFormat(ListBox listBox, List<int> lstFormat, string sHead, string sName, string sConnect)
         {
-            listBox1.Items.Clear();
+            listBox.Items.Clear();
             lstFormat.Clear();
             try
             {
-                LoadList("SELECT FORMAT_ID, TITLE FROM " + sHead + " ORDER BY FORMAT_ID", lstFormat, listBox1.Items, sConnect);
+                LoadList("SELECT FORMAT_ID, TITLE FROM " + sHead + " ORDER BY FORMAT_ID", lstFormat, listBox.Items, sConnect);
             }
             catch (Exception ex)
             {
@@ -185,7 +185,7 @@ namespace DocCreate
         /// <summary>
         /// フォーマット id の見出し（名前、1行目は見出し）と項目を表示する
         /// </summary>
-        internal static void ShowFormat(int id, TextBox textBox1, CheckBox checkBox1, DataTable dtItem, string sHead, string sSub, string sName, string sConnect)
+        internal static void ShowFormat(int id, TextBox txtTitle, CheckBox chkHeader, DataTable dtItem, string sHead, string sSub, string sName, string sConnect)
         {
             try
             {
@@ -198,8 +198,8 @@ namespace DocCreate
                     da.Fill(dtHead);
                     if (dtHead.Rows.Count > 0)
                     {
-                        textBox1.Text = Convert.ToString(dtHead.Rows[0]["TITLE"]);
-                        checkBox1.Checked = Convert.ToString(dtHead.Rows[0]["ISHEADER"]) == "1";
+                        txtTitle.Text = Convert.ToString(dtHead.Rows[0]["TITLE"]);
+                        chkHeader.Checked = Convert.ToString(dtHead.Rows[0]["ISHEADER"]) == "1";
                     }
                     ShowItem(dtItem, LoadSub(conn, sSub, id));
                 }
@@ -214,9 +214,9 @@ namespace DocCreate
         /// <summary>
         /// 保存ボタン：入力を確かめて保存し、保存した FORMAT_ID を id に入れる。保存したら true
         /// </summary>
-        internal static bool SaveFormat(ref int id, TextBox textBox1, CheckBox checkBox1, DataGridView dgv, DataTable dtItem, string sHead, string sSub, string sName, string sConnect)
+        internal static bool SaveFormat(ref int id, TextBox txtTitle, CheckBox chkHeader, DataGridView dgv, DataTable dtItem, string sHead, string sSub, string sName, string sConnect)
         {
-            if (textBox1.Text.Trim() == "")
+            if (txtTitle.Text.Trim() == "")
             {
                 MessageBox.Show("フォーマット名を入力してください");
                 return false;
@@ -230,7 +230,7 @@ namespace DocCreate
             }
             try
             {
-                id = SaveFormat(sHead, sSub, id, textBox1.Text.Trim(), checkBox1.Checked, dtItem, sConnect);
+                id = SaveFormat(sHead, sSub, id, txtTitle.Text.Trim(), chkHeader.Checked, dtItem, sConnect);
                 return true;
             }
             catch (Exception ex)

@@ -84,19 +84,19 @@ namespace DocCreate
 
         /// <summary>
         /// マスタの入れ替え（全件削除して登録、1トランザクション）。登録した件数を返す
-        /// rows の各行は sCols[i] の列順。コードが空の行は飛ばし、同じコードは後の行で上書きする
+        /// rows の各行は sCols[iKind] の列順。コードが空の行は飛ばし、同じコードは後の行で上書きする
         /// </summary>
-        internal static int SaveMaster(int i, List<string[]> rows)
+        internal static int SaveMaster(int iKind, List<string[]> rows)
         {
             int n = 0;
-            string[] cols = sCols[i].Split(',');
+            string[] cols = sCols[iKind].Split(',');
             using (FbConnection conn = new FbConnection(Program.sConnectionString))
             {
                 conn.Open();
                 FbTransaction tran = conn.BeginTransaction();
                 try
                 {
-                    FbCommand cmd = new FbCommand("DELETE FROM " + sTable[i], conn, tran);
+                    FbCommand cmd = new FbCommand("DELETE FROM " + sTable[iKind], conn, tran);
                     cmd.ExecuteNonQuery();
 
                     string sVal = "@p0";
@@ -104,7 +104,7 @@ namespace DocCreate
                     {
                         sVal += ", @p" + c;
                     }
-                    cmd = new FbCommand("UPDATE OR INSERT INTO " + sTable[i] + " (" + sCols[i] + ") VALUES (" + sVal + ") MATCHING (CD)", conn, tran);
+                    cmd = new FbCommand("UPDATE OR INSERT INTO " + sTable[iKind] + " (" + sCols[iKind] + ") VALUES (" + sVal + ") MATCHING (CD)", conn, tran);
                     for (int c = 0; c < cols.Length; c++)
                     {
                         cmd.Parameters.Add("@p" + c, FbDbType.VarChar);
