@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -105,6 +106,38 @@ namespace Suite.Tests
                 DataGridView dataGridView1 = Get<DataGridView>(form, "dataGridView1");
                 Assert.Equal(2, dataGridView1.Rows.Count);
                 Assert.Equal("再診料", dataGridView1.Rows[0].Cells[2].Value);
+                form.Close();
+            }
+        }
+
+        /// <summary>「すべて」は指定日より前の検査依頼も出す。検査のない患者に替えると結果の一覧も空になる</summary>
+        [Fact]
+        public void LabTab_AllShowsOlderRequests_AndAPatientWithoutRequestsShowsNoResults()
+        {
+            AddPatient("D0003", "佐藤 次郎", "同意する");
+            Exec("INSERT INTO INSPECTION (PTID, KENSAYMD, IRAI_NO, NYUGAI_KBN) VALUES ('D0001', '2020-01-10', '1-0901', '外来')");
+            Exec("INSERT INTO INSPECTION_SUB (PTID, KENSAYMD, IRAI_NO, CODE, NAME, KEKKA, UNIT, HL, SEIJOCHI) VALUES ('D0001', '2020-01-10', '1-0901', '0001', 'HbA1c', '6.8', '', '', '')");
+            using (FormMain form = new FormMain())
+            {
+                form.Show();
+                ListView listView2 = Get<ListView>(form, "listView2");
+                TabControl tabControl1 = Get<TabControl>(form, "tabControl1");
+                Get<ComboBox>(form, "comboBox1").SelectedIndex = 3;
+
+                listView2.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == "D0001").Selected = true;
+                Application.DoEvents();
+                tabControl1.SelectedIndex = 3;
+                Assert.Equal(2, Get<ListView>(form, "listView3").Items.Count);
+                Assert.NotEmpty(Get<ListView>(form, "listView4").Items);
+
+                tabControl1.SelectedIndex = 0;
+                listView2.SelectedItems[0].Selected = false;
+                listView2.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == "D0003").Selected = true;
+                Application.DoEvents();
+                Assert.Equal("D0003", Get<string>(form, "CurrentPatientID"));
+                tabControl1.SelectedIndex = 3;
+                Assert.Equal(0, Get<ListView>(form, "listView3").Items.Count);
+                Assert.Equal(0, Get<ListView>(form, "listView4").Items.Count);
                 form.Close();
             }
         }

@@ -267,6 +267,7 @@ namespace DORLENIA
                         dtype2 = dateTimePicker1.Value.ToString("yyyy-MM-dd");
                         break;
                     case 3://すべて
+                        dtype1 = "1980-01-01";
                         dtype2 = "9999-12-31";
                         break;
                     default:

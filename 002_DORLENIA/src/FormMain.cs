@@ -29,7 +29,7 @@ namespace DORLENIA
                     string dtype1 = dateTimePicker1.Value.ToString("yyyy-MM-dd");
                     string dtype2 = dateTimePicker2.Value.ToString("yyyy-MM-dd");
                     // Index 0 means today only, 1 the picker1 day, 2 from 1980-01-01 up to
-                    // picker1, and 3 from picker1 with no upper end. Any other index uses picker1
+                    // picker1, and 3 every date from 1980-01-01 on. Any other index uses picker1
                     // to picker2.
                     switch (comboBox1.SelectedIndex)
                     {
@@ -45,6 +45,7 @@ namespace DORLENIA
                             dtype2 = dateTimePicker1.Value.ToString("yyyy-MM-dd");
                             break;
                         case 3://すべて
+                            dtype1 = "1980-01-01";
                             dtype2 = "9999-12-31";
                             break;
                         default:
@@ -182,6 +183,7 @@ namespace DORLENIA
                             dtype2 = dateTimePicker1.Value.ToString("yyyy-MM-dd");
                             break;
                         case 3://すべて
+                            dtype1 = "1980-01-01";
                             dtype2 = "9999-12-31";
                             break;
                         default:
@@ -305,6 +307,7 @@ namespace DORLENIA
                             dtype2 = dateTimePicker1.Value.ToString("yyyy-MM-dd");
                             break;
                         case 3://すべて
+                            dtype1 = "1980-01-01";
                             dtype2 = "9999-12-31";
                             break;
                         default:
@@ -425,6 +428,7 @@ namespace DORLENIA
                             dtype2 = dateTimePicker1.Value.ToString("yyyy-MM-dd");
                             break;
                         case 3://すべて
+                            dtype1 = "1980-01-01";
                             dtype2 = "9999-12-31";
                             break;
                         default:
@@ -574,6 +578,7 @@ namespace DORLENIA
                 if (bGetKensaFlg == true)
                 {
                     listView3.Items.Clear();
+                    listView4.Items.Clear();
                     string dtype1 = dateTimePicker1.Value.ToString("yyyy-MM-dd");
                     string dtype2 = dateTimePicker2.Value.ToString("yyyy-MM-dd");
                     switch (comboBox1.SelectedIndex)
@@ -590,6 +595,7 @@ namespace DORLENIA
                             dtype2 = dateTimePicker1.Value.ToString("yyyy-MM-dd");
                             break;
                         case 3://すべて
+                            dtype1 = "1980-01-01";
                             dtype2 = "9999-12-31";
                             break;
                         default:
@@ -629,7 +635,7 @@ namespace DORLENIA
                         listView3.Items.Add(item);
                     }
 
-                    // With no headers, the detail list keeps whatever it showed before.
+                    // With no headers, the detail list stays empty.
                     if (listView3.Items.Count > 0)
                     {
                         // Selecting index 0 may also fire listView3_SelectedIndexChanged.
