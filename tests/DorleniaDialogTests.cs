@@ -240,12 +240,13 @@ namespace Suite.Tests
             finally { fm.Dispose(); }
         }
 
+        /// <summary>上書きで変わった ICD10／コードは元の行から離れ、それを持つ新しい行が入る</summary>
         [Fact]
         public void FormSyobyo_Merge_KeepsExistingRowsAndOverwritesTheSameCode()
         {
             File.WriteAllLines(Path.Combine(Dir, "byomei.dat"), new[] { "胃炎,8830052,K297", "高血圧症,8833421,I10" }, Sjis);
             string csv = Path.Combine(work, "add.csv");
-            WriteCsv(csv, "急性胃炎,8830052,K291", "糖尿病,2500013,E14");
+            WriteCsv(csv, "急性胃炎,8830052,K291", "糖尿病,2500013,E14", "胃潰瘍,5319009,K297");
 
             FormSyobyo f = new FormSyobyo();
             Click(f, "FormSyobyo_Load");
@@ -254,10 +255,35 @@ namespace Suite.Tests
             Ctl<RadioButton>(f, "radioButton2").Checked = true;
             Ctl<CheckBox>(f, "checkBox5").Checked = true;
             Click(f, "button2_Click");
-            f.Dispose();
-
-            Assert.Equal(new[] { "急性胃炎,8830052,K291", "高血圧症,8833421,I10", "糖尿病,2500013,E14" },
+            Assert.Equal(new[] { "急性胃炎,8830052,K291", "高血圧症,8833421,I10", "糖尿病,2500013,E14", "胃潰瘍,5319009,K297" },
                          File.ReadAllLines(Path.Combine(Dir, "byomei.dat"), Sjis));
+
+            // ICD10 が同じなら上書き：I10 の行のコードが変わり、元のコードの新しい行が入る
+            WriteCsv(csv, "高血圧症,8833422,I10", "本態性高血圧症,8833421,I109");
+            Ctl<CheckBox>(f, "checkBox5").Checked = false;
+            Ctl<CheckBox>(f, "checkBox6").Checked = true;
+            Click(f, "button2_Click");
+            f.Dispose();
+            Assert.Equal(new[] { "急性胃炎,8830052,K291", "高血圧症,8833422,I10", "糖尿病,2500013,E14", "胃潰瘍,5319009,K297", "本態性高血圧症,8833421,I109" },
+                         File.ReadAllLines(Path.Combine(Dir, "byomei.dat"), Sjis));
+        }
+
+        /// <summary>カルテ文書の CSV 行：タイトルやコメントの " は二重にされ、読み直しても同じ列になる</summary>
+        [Fact]
+        public void DocumentData_CsvLine_KeepsAQuoteInTheTitle()
+        {
+            DocumentData d = new DocumentData();
+            d.ID = "1";
+            d.TITLE = "診断書\"再発行\"";
+            d.COMMENT1 = "経過観察";
+            using (Microsoft.VisualBasic.FileIO.TextFieldParser p = new Microsoft.VisualBasic.FileIO.TextFieldParser(new StringReader(d.outCsvData())))
+            {
+                p.SetDelimiters(",");
+                string[] fields = p.ReadFields();
+                Assert.Equal(15, fields.Length);
+                Assert.Equal(d.TITLE, fields[5]);
+                Assert.Equal("経過観察", fields[6]);
+            }
         }
 
         // ---- 検査マスタ・薬剤マスタ ----
@@ -278,6 +304,24 @@ namespace Suite.Tests
             Assert.Equal(DialogResult.OK, f.DialogResult);
             f.Dispose();
             Assert.Equal(new[] { "AST,K001,160019410,3B035000002327201" }, File.ReadAllLines(Path.Combine(Dir, "kensa.dat"), Sjis));
+        }
+
+        /// <summary>検査コードが同じなら上書き：JLAC10 が変わった行から元の JLAC10 が離れ、それを持つ新しい行が入る</summary>
+        [Fact]
+        public void FormKensa_MergeByCode_FreesTheOldJlac10ForANewRow()
+        {
+            File.WriteAllLines(Path.Combine(Dir, "kensa.dat"), new[] { "AST,K001,160019410,3B035000002327201" }, Sjis);
+            string csv = Path.Combine(work, "kensa.csv");
+            WriteCsv(csv, "AST,K001,160019410,3B035000002327202", "ALT,K002,160019510,3B035000002327201");
+            FormKensa f = new FormKensa();
+            Click(f, "FormKensa_Load");
+            Ctl<TextBox>(f, "textBox1").Text = csv;
+            Ctl<RadioButton>(f, "radioButton2").Checked = true;
+            Ctl<CheckBox>(f, "checkBox5").Checked = true;
+            Click(f, "button2_Click");
+            f.Dispose();
+            Assert.Equal(new[] { "AST,K001,160019410,3B035000002327202", "ALT,K002,160019510,3B035000002327201" },
+                         File.ReadAllLines(Path.Combine(Dir, "kensa.dat"), Sjis));
         }
 
         /// <summary>

@@ -348,8 +348,7 @@ namespace DORLENIA
 							{
 								KensaMasterData ckdata = (KensaMasterData)list[ciCode];
 								// Remove then insert at the same index keeps every stored index
-								// valid. The keys are not updated, so a changed code is still
-								// indexed under its old value.
+								// valid.
 								list.RemoveAt(ciCode);
 								// Empty incoming fields leave existing values untouched.
 								if (kdata.Name != "")
@@ -404,11 +403,17 @@ namespace DORLENIA
 					}
 					if (kdata.ReceCode != "")
 					{
+						//レセプトコードのインデックスも新しいコードへ付け替える
+						if (Equals(_htReceCodeIndex[ckdata.ReceCode], ciCode)) _htReceCodeIndex.Remove(ckdata.ReceCode);
 						ckdata.ReceCode = kdata.ReceCode;
+						if (!_htReceCodeIndex.ContainsKey(ckdata.ReceCode)) _htReceCodeIndex.Add(ckdata.ReceCode, ciCode);
 					}
 					if (kdata.JLAC != "")
 					{
+						//JLAC10コードのインデックスも新しいコードへ付け替える
+						if (Equals(_htJLACIndex[ckdata.JLAC], ciCode)) _htJLACIndex.Remove(ckdata.JLAC);
 						ckdata.JLAC = kdata.JLAC;
+						if (!_htJLACIndex.ContainsKey(ckdata.JLAC)) _htJLACIndex.Add(ckdata.JLAC, ciCode);
 					}
 					list.Insert(ciCode,ckdata);
 				}
@@ -430,7 +435,10 @@ namespace DORLENIA
 					}
 					if (kdata.Code != "")
 					{
+						//検査コードのインデックスも新しいコードへ付け替える
+						if (Equals(_htCodeIndex[ckdata.Code], ciCode)) _htCodeIndex.Remove(ckdata.Code);
 						ckdata.Code = kdata.Code;
+						if (!_htCodeIndex.ContainsKey(ckdata.Code)) _htCodeIndex.Add(ckdata.Code, ciCode);
 					}
 					if (kdata.ReceCode != "")
 					{
@@ -438,7 +446,10 @@ namespace DORLENIA
 					}
 					if (kdata.JLAC != "")
 					{
+						//JLAC10コードのインデックスも新しいコードへ付け替える
+						if (Equals(_htJLACIndex[ckdata.JLAC], ciCode)) _htJLACIndex.Remove(ckdata.JLAC);
 						ckdata.JLAC = kdata.JLAC;
+						if (!_htJLACIndex.ContainsKey(ckdata.JLAC)) _htJLACIndex.Add(ckdata.JLAC, ciCode);
 					}
 					list.Insert(ciCode,ckdata);
 				}
@@ -460,11 +471,17 @@ namespace DORLENIA
 					}
 					if (kdata.Code != "")
 					{
+						//検査コードのインデックスも新しいコードへ付け替える
+						if (Equals(_htCodeIndex[ckdata.Code], jlaccode)) _htCodeIndex.Remove(ckdata.Code);
 						ckdata.Code = kdata.Code;
+						if (!_htCodeIndex.ContainsKey(ckdata.Code)) _htCodeIndex.Add(ckdata.Code, jlaccode);
 					}
 					if (kdata.ReceCode != "")
 					{
+						//レセプトコードのインデックスも新しいコードへ付け替える
+						if (Equals(_htReceCodeIndex[ckdata.ReceCode], jlaccode)) _htReceCodeIndex.Remove(ckdata.ReceCode);
 						ckdata.ReceCode = kdata.ReceCode;
+						if (!_htReceCodeIndex.ContainsKey(ckdata.ReceCode)) _htReceCodeIndex.Add(ckdata.ReceCode, jlaccode);
 					}
 					if (kdata.JLAC != "")
 					{

@@ -330,9 +330,7 @@ namespace DORLENIA
 						{
 							YakuzaiData cydata = (YakuzaiData)list[ciCode];
 							// RemoveAt followed by Insert at the same index puts the row back in
-							// the same place, so every stored index stays valid. The hashtables
-							// are not rekeyed, so a changed code is still found only under its old
-							// key.
+							// the same place, so every stored index stays valid.
 							list.RemoveAt(ciCode);
 							// Empty incoming fields never overwrite existing values.
 							if (ydata.Name != "")
@@ -378,7 +376,10 @@ namespace DORLENIA
 					}
 					if (ydata.HOTcode != "")
 					{
+						//HOTコードのインデックスも新しいコードへ付け替える
+						if (Equals(_htYJCodeIndex[cydata.HOTcode], ciCode)) _htYJCodeIndex.Remove(cydata.HOTcode);
 						cydata.HOTcode = ydata.HOTcode;
+						if (!_htYJCodeIndex.ContainsKey(cydata.HOTcode)) _htYJCodeIndex.Add(cydata.HOTcode, ciCode);
 					}
 					if (ydata.Code != "")
 					{
@@ -408,7 +409,10 @@ namespace DORLENIA
 					}
 					if (ydata.Code != "")
 					{
+						//コードのインデックスも新しいコードへ付け替える
+						if (Equals(_htCodeIndex[cydata.Code], ciHOTCode)) _htCodeIndex.Remove(cydata.Code);
 						cydata.Code = ydata.Code;
+						if (!_htCodeIndex.ContainsKey(cydata.Code)) _htCodeIndex.Add(cydata.Code, ciHOTCode);
 					}
 					list.Insert(ciHOTCode,cydata);
 				}

@@ -363,9 +363,6 @@ namespace DORLENIA
                             {
                                 n1.Name = bdata.Name;
                             }
-                            // A changed ICD-10 or code is written to the record but the hashtables
-                            // are not updated, so lookups keep using the old keys until the file
-                            // is reloaded with CreateByomeiList.
                             if (bdata.ICD10 != "")
                             {
                                 n1.ICD10 = bdata.ICD10;
@@ -408,7 +405,10 @@ namespace DORLENIA
                     }
                     if (bdata.ICD10 != "")
                     {
+                        //　ICD10インデックスも新しいICD10へ付け替える
+                        if (Equals(_htICD10Index[n1.ICD10], i1)) _htICD10Index.Remove(n1.ICD10);
                         n1.ICD10 = bdata.ICD10;
+                        if (!_htICD10Index.ContainsKey(n1.ICD10)) _htICD10Index.Add(n1.ICD10, i1);
                     }
                     if (bdata.Code != "")
                     {
@@ -443,7 +443,10 @@ namespace DORLENIA
                     }
                     if (bdata.Code != "")
                     {
+                        //　コードインデックスも新しいコードへ付け替える
+                        if (Equals(_htCodeIndex[n1.Code], i1)) _htCodeIndex.Remove(n1.Code);
                         n1.Code = bdata.Code;
+                        if (!_htCodeIndex.ContainsKey(n1.Code)) _htCodeIndex.Add(n1.Code, i1);
                     }
                     list.Insert(i1, n1);
                 }
@@ -634,23 +637,23 @@ namespace DORLENIA
         /// <returns></returns>
         public string outCsvData()
         {
-            // Every field is wrapped in double quotes but not escaped. A value that contains a
-            // double quote will break the column layout when the line is parsed.
+            // Every field is wrapped in double quotes. A double quote in the title or a comment is
+            // doubled, so the line parses back into the same columns.
             string stTmp = "";
             stTmp += "\"" + _ID + "\",";                  // I
             stTmp += "\"" + _PTID + "\",";                // P
             stTmp += "\"" + _CREATERID + "\",";           // C
             stTmp += "\"" + _DOCYMD + "\",";              // D
             stTmp += "\"" + _DOCTYPE + "\",";             // D
-            stTmp += "\"" + _TITLE + "\",";               // T
-            stTmp += "\"" + _COMMENT1 + "\",";            // C
-            stTmp += "\"" + _COMMENT2 + "\",";            // C
-            stTmp += "\"" + _COMMENT3 + "\",";            // C
-            stTmp += "\"" + _COMMENT4 + "\",";            // C
-            stTmp += "\"" + _COMMENT5 + "\",";            // C
-            stTmp += "\"" + _COMMENT6 + "\",";            // C
-            stTmp += "\"" + _COMMENT7 + "\",";            // C
-            stTmp += "\"" + _SUB_TITLE + "\",";           // S
+            stTmp += "\"" + _TITLE.Replace("\"", "\"\"") + "\",";               // T
+            stTmp += "\"" + _COMMENT1.Replace("\"", "\"\"") + "\",";            // C
+            stTmp += "\"" + _COMMENT2.Replace("\"", "\"\"") + "\",";            // C
+            stTmp += "\"" + _COMMENT3.Replace("\"", "\"\"") + "\",";            // C
+            stTmp += "\"" + _COMMENT4.Replace("\"", "\"\"") + "\",";            // C
+            stTmp += "\"" + _COMMENT5.Replace("\"", "\"\"") + "\",";            // C
+            stTmp += "\"" + _COMMENT6.Replace("\"", "\"\"") + "\",";            // C
+            stTmp += "\"" + _COMMENT7.Replace("\"", "\"\"") + "\",";            // C
+            stTmp += "\"" + _SUB_TITLE.Replace("\"", "\"\"") + "\",";           // S
             stTmp += "\"" + _UPDATE_YMD + "\"";           // U
             // The line ends with CRLF, so callers append the result as is without adding their own
             // line break.
