@@ -371,14 +371,13 @@ namespace Suite.Tests
             Program.dr = new DBRead();
             try
             {
-                // Form3 と同じく GetData で読込スレッドを起こし、最後の禁忌薬剤の読込が終わるのを待つ
-                Program.dr.ReadKinkiYakuzaiFlg = false;
-                Program.dr.ReadKinkiYakuzaiErr = false;
+                // Form3 と同じく GetData で読込スレッドを起こす。読込中にもう一度呼ばれると（別の患者・画面）、
+                // 前の読込が終わってから次を始める。その読込が終わるのを待つ
                 Program.dr.GetData("T9004");
-                for (int i = 0; i < 300 && !Program.dr.ReadKinkiYakuzaiFlg && !Program.dr.ReadKinkiYakuzaiErr; i++)
-                {
-                    System.Threading.Thread.Sleep(100);
-                }
+                System.Threading.Thread first = Get<System.Threading.Thread>(Program.dr, "threadA");
+                Program.dr.GetData("T9004");
+                Assert.False(first.IsAlive);
+                Assert.True(Get<System.Threading.Thread>(Program.dr, "threadA").Join(30000));
 
                 Assert.True(Program.dr.ReadSinryoFlg);
                 // 3/1 は ORCA の入院の行に置き換わっている

@@ -316,19 +316,20 @@ namespace DocCreate
         }
 
         /// <summary>
-        /// Stores the patient id before starting the thread. Every query and delete on the worker
-        /// uses pPatientID, so changing it while the thread runs changes which patient the
-        /// remaining steps touch.
+        /// Waits for an earlier load to finish, then stores the patient id and starts the thread.
+        /// Every query and delete on the worker uses pPatientID, and all loads share conn and the
+        /// static tables, so two loads never run at once.
         /// </summary>
         public void GetData(string sPatientID)
         {
+            if (threadA != null) threadA.Join();
             pPatientID = sPatientID;
             GetData();
         }
 
         /// <summary>
-        /// Each call starts a new thread and overwrites threadA. An earlier thread keeps running,
-        /// and Close can no longer reach it.
+        /// Each call starts a new thread and overwrites threadA. Only GetData(string) waits for an
+        /// earlier thread first.
         /// </summary>
         public void GetData()
         {
