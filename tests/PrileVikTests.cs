@@ -82,6 +82,31 @@ namespace Suite.Tests
             }
         }
 
+        // 基準帯から遠い点に SetCenter してもスクロールバーの端で止まる
+        [Fact]
+        public void Chart_SetCenterOnAPointFarFromTheBand_StopsAtTheScrollEnd()
+        {
+            using (Form f = new Form())
+            {
+                f.ClientSize = new Size(600, 280);
+                ChartControl chart = AddChart(f, 0);
+                GraphHead gh = new GraphHead();
+                GraphDetail gd = new GraphDetail();
+                gd.ymd = new DateTime(2024, 1, 8);
+                gd.normal_min = 10;
+                gd.normal_max = 40;
+                gd.value = 4000;
+                gh.detail_list.Add(gd);
+                chart.GraphList.Add(gh);
+                f.Show();
+                chart.Refresh();
+                Application.DoEvents();
+
+                chart.SetCenter(0);
+                Assert.Equal(0, ((VScrollBar)GetField(chart, "vScrollBar1")).Value);
+            }
+        }
+
         private static DialogResult ShowMonth(FormMonth fm, Action<FormMonth> onShown)
         {
             fm.Shown += (s, e) => onShown(fm);

@@ -636,8 +636,9 @@ namespace PrileVik
             if ((index >= 0) && (index < ilCenterScrollValue.Count))
             {
                 // The list is filled during the chart's paint, so an index is valid only after a
-                // paint. Indexes follow GraphList order.
-                vScrollBar1.Value = MID_SCROLL + ilCenterScrollValue[index];
+                // paint. Indexes follow GraphList order. The value is kept within Minimum..Maximum,
+                // as in the mouse wheel handler.
+                vScrollBar1.Value = Math.Max(vScrollBar1.Minimum, Math.Min(vScrollBar1.Maximum, MID_SCROLL + ilCenterScrollValue[index]));
             }
         }
 
