@@ -403,17 +403,13 @@ namespace DORLENIA
 					}
 					if (kdata.ReceCode != "")
 					{
-						//レセプトコードのインデックスも新しいコードへ付け替える
-						if (Equals(_htReceCodeIndex[ckdata.ReceCode], ciCode)) _htReceCodeIndex.Remove(ckdata.ReceCode);
+						YakuzaiMaster.MoveIndexKey(_htReceCodeIndex, ckdata.ReceCode, kdata.ReceCode, ciCode);
 						ckdata.ReceCode = kdata.ReceCode;
-						if (!_htReceCodeIndex.ContainsKey(ckdata.ReceCode)) _htReceCodeIndex.Add(ckdata.ReceCode, ciCode);
 					}
 					if (kdata.JLAC != "")
 					{
-						//JLAC10コードのインデックスも新しいコードへ付け替える
-						if (Equals(_htJLACIndex[ckdata.JLAC], ciCode)) _htJLACIndex.Remove(ckdata.JLAC);
+						YakuzaiMaster.MoveIndexKey(_htJLACIndex, ckdata.JLAC, kdata.JLAC, ciCode);
 						ckdata.JLAC = kdata.JLAC;
-						if (!_htJLACIndex.ContainsKey(ckdata.JLAC)) _htJLACIndex.Add(ckdata.JLAC, ciCode);
 					}
 					list.Insert(ciCode,ckdata);
 				}
@@ -435,10 +431,8 @@ namespace DORLENIA
 					}
 					if (kdata.Code != "")
 					{
-						//検査コードのインデックスも新しいコードへ付け替える
-						if (Equals(_htCodeIndex[ckdata.Code], ciCode)) _htCodeIndex.Remove(ckdata.Code);
+						YakuzaiMaster.MoveIndexKey(_htCodeIndex, ckdata.Code, kdata.Code, ciCode);
 						ckdata.Code = kdata.Code;
-						if (!_htCodeIndex.ContainsKey(ckdata.Code)) _htCodeIndex.Add(ckdata.Code, ciCode);
 					}
 					if (kdata.ReceCode != "")
 					{
@@ -446,10 +440,8 @@ namespace DORLENIA
 					}
 					if (kdata.JLAC != "")
 					{
-						//JLAC10コードのインデックスも新しいコードへ付け替える
-						if (Equals(_htJLACIndex[ckdata.JLAC], ciCode)) _htJLACIndex.Remove(ckdata.JLAC);
+						YakuzaiMaster.MoveIndexKey(_htJLACIndex, ckdata.JLAC, kdata.JLAC, ciCode);
 						ckdata.JLAC = kdata.JLAC;
-						if (!_htJLACIndex.ContainsKey(ckdata.JLAC)) _htJLACIndex.Add(ckdata.JLAC, ciCode);
 					}
 					list.Insert(ciCode,ckdata);
 				}
@@ -471,17 +463,13 @@ namespace DORLENIA
 					}
 					if (kdata.Code != "")
 					{
-						//検査コードのインデックスも新しいコードへ付け替える
-						if (Equals(_htCodeIndex[ckdata.Code], jlaccode)) _htCodeIndex.Remove(ckdata.Code);
+						YakuzaiMaster.MoveIndexKey(_htCodeIndex, ckdata.Code, kdata.Code, jlaccode);
 						ckdata.Code = kdata.Code;
-						if (!_htCodeIndex.ContainsKey(ckdata.Code)) _htCodeIndex.Add(ckdata.Code, jlaccode);
 					}
 					if (kdata.ReceCode != "")
 					{
-						//レセプトコードのインデックスも新しいコードへ付け替える
-						if (Equals(_htReceCodeIndex[ckdata.ReceCode], jlaccode)) _htReceCodeIndex.Remove(ckdata.ReceCode);
+						YakuzaiMaster.MoveIndexKey(_htReceCodeIndex, ckdata.ReceCode, kdata.ReceCode, jlaccode);
 						ckdata.ReceCode = kdata.ReceCode;
-						if (!_htReceCodeIndex.ContainsKey(ckdata.ReceCode)) _htReceCodeIndex.Add(ckdata.ReceCode, jlaccode);
 					}
 					if (kdata.JLAC != "")
 					{

@@ -313,6 +313,16 @@ namespace DORLENIA
 		}
 
 		/// <summary>
+		/// 上書きで行（index）のコードが sOld から sNew に変わるとき、インデックスも付け替えます。
+		/// sOld はこの行を指すときだけ外し、sNew は他の行が持っていないときだけ加えます。
+		/// </summary>
+		public static void MoveIndexKey(Hashtable ht, string sOld, string sNew, int index)
+		{
+			if (Equals(ht[sOld], index)) ht.Remove(sOld);
+			if (!ht.ContainsKey(sNew)) ht.Add(sNew, index);
+		}
+
+		/// <summary>
 		/// 医薬品マスタを登録します。
 		/// </summary>
 		private void AddMaster(YakuzaiData ydata,bool bCodeCheck,bool bYJCheck)
@@ -376,10 +386,8 @@ namespace DORLENIA
 					}
 					if (ydata.HOTcode != "")
 					{
-						//HOTコードのインデックスも新しいコードへ付け替える
-						if (Equals(_htYJCodeIndex[cydata.HOTcode], ciCode)) _htYJCodeIndex.Remove(cydata.HOTcode);
+						MoveIndexKey(_htYJCodeIndex, cydata.HOTcode, ydata.HOTcode, ciCode);
 						cydata.HOTcode = ydata.HOTcode;
-						if (!_htYJCodeIndex.ContainsKey(cydata.HOTcode)) _htYJCodeIndex.Add(cydata.HOTcode, ciCode);
 					}
 					if (ydata.Code != "")
 					{
@@ -409,10 +417,8 @@ namespace DORLENIA
 					}
 					if (ydata.Code != "")
 					{
-						//コードのインデックスも新しいコードへ付け替える
-						if (Equals(_htCodeIndex[cydata.Code], ciHOTCode)) _htCodeIndex.Remove(cydata.Code);
+						MoveIndexKey(_htCodeIndex, cydata.Code, ydata.Code, ciHOTCode);
 						cydata.Code = ydata.Code;
-						if (!_htCodeIndex.ContainsKey(cydata.Code)) _htCodeIndex.Add(cydata.Code, ciHOTCode);
 					}
 					list.Insert(ciHOTCode,cydata);
 				}

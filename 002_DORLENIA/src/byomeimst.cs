@@ -405,10 +405,8 @@ namespace DORLENIA
                     }
                     if (bdata.ICD10 != "")
                     {
-                        //　ICD10インデックスも新しいICD10へ付け替える
-                        if (Equals(_htICD10Index[n1.ICD10], i1)) _htICD10Index.Remove(n1.ICD10);
+                        YakuzaiMaster.MoveIndexKey(_htICD10Index, n1.ICD10, bdata.ICD10, i1);
                         n1.ICD10 = bdata.ICD10;
-                        if (!_htICD10Index.ContainsKey(n1.ICD10)) _htICD10Index.Add(n1.ICD10, i1);
                     }
                     if (bdata.Code != "")
                     {
@@ -443,10 +441,8 @@ namespace DORLENIA
                     }
                     if (bdata.Code != "")
                     {
-                        //　コードインデックスも新しいコードへ付け替える
-                        if (Equals(_htCodeIndex[n1.Code], i1)) _htCodeIndex.Remove(n1.Code);
+                        YakuzaiMaster.MoveIndexKey(_htCodeIndex, n1.Code, bdata.Code, i1);
                         n1.Code = bdata.Code;
-                        if (!_htCodeIndex.ContainsKey(n1.Code)) _htCodeIndex.Add(n1.Code, i1);
                     }
                     list.Insert(i1, n1);
                 }
